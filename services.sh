@@ -6,6 +6,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 DB_DIR=${INSIGHT_DB_DIR:-/tmp/insight-mariadb}
 DB_PORT=${INSIGHT_DB_PORT:-3307}
+SQL_PORT=${INSIGHT_SQL_PORT:-11433}
+SQL_DLL=stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll
 SOCK="$DB_DIR/mysqld.sock"
 sql() { mariadb --socket="$SOCK" -uroot "$@"; }
 
@@ -29,6 +31,30 @@ start_mariadb() {
 		GRANT ALL ON *.* TO 'insight'@'localhost' WITH GRANT OPTION;"
 }
 
+listening() { (exec 3<>"/dev/tcp/127.0.0.1/$SQL_PORT") 2>/dev/null; }
+
+start_sqlserver() {
+	if listening; then
+		# A rebuilt stand-in replaces the running one.
+		[ "$SQL_DLL" -nt "$DB_DIR/sqlserver.pid" ] || return 0
+		kill "$(cat "$DB_DIR/sqlserver.pid")" 2>/dev/null || true
+		while listening; do sleep 0.2; done
+	fi
+	[ -f "$SQL_DLL" ] || dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q >/dev/null
+	# Inherited descriptors (a caller's flock) are closed so the server does not hold them.
+	(
+		for fd in /proc/$BASHPID/fd/*; do fd=${fd##*/}; [ "$fd" -gt 2 ] && eval "exec $fd>&-"; done
+		INSIGHT_SQL_PORT="$SQL_PORT" INSIGHT_DB_PORT="$DB_PORT" exec setsid dotnet "$SQL_DLL" >>"$DB_DIR/sqlserver.log" 2>&1 </dev/null
+	) &
+	echo $! >"$DB_DIR/sqlserver.pid"
+	for _ in $(seq 1 60); do
+		listening && return
+		sleep 0.5
+	done
+	echo "SQL Server stand-in did not start (see $DB_DIR/sqlserver.log)" >&2
+	return 1
+}
+
 load_database() {
 	for f in Database/*.sql; do
 		[ -e "$f" ] || continue
@@ -42,13 +68,16 @@ case "${1:-start}" in
 		if ! sql -N -e "SELECT 1 FROM information_schema.tables WHERE table_schema='meta' AND table_name='config'" | grep -q 1; then
 			load_database
 		fi
+		start_sqlserver
 		;;
 	reload)
 		start_mariadb
 		sql -e 'DROP DATABASE IF EXISTS scn; DROP DATABASE IF EXISTS sln; DROP DATABASE IF EXISTS meta;'
 		load_database
+		start_sqlserver
 		;;
 	stop)
+		[ -f "$DB_DIR/sqlserver.pid" ] && kill "$(cat "$DB_DIR/sqlserver.pid")" 2>/dev/null || true
 		[ -f "$DB_DIR/mysqld.pid" ] && kill "$(cat "$DB_DIR/mysqld.pid")" || true
 		;;
 esac

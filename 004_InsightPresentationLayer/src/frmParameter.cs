@@ -154,7 +154,7 @@ namespace Insight.PresentationLayer
                 cbDataType.DataBindings.Add("SelectedItem", this, "SelectedParam.ParamDataType");
                 cbParameterType.DataBindings.Add("SelectedItem", this, "SelectedParam.ParameterType");
 
-                if (level == ParamLevel.None)
+                if (level == ParamLevel.Global)
                 {
                     this.lblAttachedTo.Visible = false;
                     this.lblAttachedToText.Visible = false;

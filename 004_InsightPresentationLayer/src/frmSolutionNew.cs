@@ -356,7 +356,7 @@ namespace Insight.PresentationLayer
                     this.SolutionDescription = _objSolution.SolutionDescription;
                     this.splitContainer1.Panel2Collapsed = false;
 
-                    properties = objBLSolutions.GetSolutionProperties(ID);
+                    properties = objBLSolutions.GetSolutionProperties(ID, null);
                     // The grid receives the DataSet under the name "Solution", the same name
                     // passed to its constructor.
                     properties.DataSetName = "Solution";
@@ -366,7 +366,7 @@ namespace Insight.PresentationLayer
                 {
                     objProperyGrid = new PropertyGridControl("Solution");
                     objProperyGrid.PropertyValueChanged += new PropertyValueChangedEventHandler(objProperyGrid_PropertyValueChanged);
-                    properties = objBLSolutions.GetSolutionProperties();
+                    properties = objBLSolutions.GetSolutionProperties(null, null);
                     properties.DataSetName = "Solution";
                     objProperyGrid.SetProperties(properties, false);
                 }
@@ -417,7 +417,7 @@ namespace Insight.PresentationLayer
                 // New mode stores the ID returned by AddSolution in SolutionID. Update mode saves
                 // under the ID given to the constructor.
                 if(this.EditMode == EditModes.New)
-                    this.SolutionID = objBLSolutions.AddSolution(SolutionName.ToString().Trim(),SolutionDescription.ToString().Trim(), sbPropertList.ToString(), GlobalVariables.User);
+                    this.SolutionID = objBLSolutions.AddSolution(SolutionName.ToString().Trim(),SolutionDescription.ToString().Trim(), sbPropertList.ToString(), GlobalVariables.User, null);
                 else                    
                     objBLSolutions.UpdateSolution(ID, SolutionName.ToString().Trim(), SolutionDescription.ToString().Trim(), sbPropertList.ToString(), GlobalVariables.User); 
                 

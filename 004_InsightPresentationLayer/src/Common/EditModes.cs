@@ -10,6 +10,12 @@ namespace Insight.PresentationLayer.Common
         /// </summary>
         Add = 0,
         Update = 1,
-        OnSelectChange = 2
+        OnSelectChange = 2,
+        /// <summary>
+        /// Other names for Add used by some forms and controls.
+        /// </summary>
+        New = Add,
+        Create = Add,
+        Insert = Add
     };
 }

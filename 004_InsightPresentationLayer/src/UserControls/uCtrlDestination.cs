@@ -180,18 +180,18 @@ namespace Insight.PresentationLayer.UserControls
                                     // last source column. A table name containing a Dot keeps only
                                     // its second part: "sales.Orders" gives "Orders".
                                     schema = column.TableSchema;
-                                    CustomProperty destTableNameProperty = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationTableName);
-                                    if (destTableNameProperty != null)
+                                    CustomProperty tableNameProperty = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationTableName);
+                                    if (tableNameProperty != null)
                                     {
-                                        if (destTableNameProperty.Value.ToString().Contains(GlobalConstants.Dot))
+                                        if (tableNameProperty.Value.ToString().Contains(GlobalConstants.Dot))
                                         {
-                                            string[] splittedTableName = destTableNameProperty.Value.ToString().Trim().Split(GlobalConstants.DotChar);
+                                            string[] splittedTableName = tableNameProperty.Value.ToString().Trim().Split(GlobalConstants.DotChar);
                                             if (splittedTableName.Length > 1)
                                                 destinationTableName = splittedTableName[1];
                                         }
                                         else
                                         {
-                                            destinationTableName = destTableNameProperty.Value.ToString();
+                                            destinationTableName = tableNameProperty.Value.ToString();
                                         }
                                     }
                                     CustomProperty destDBNameProperty = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
@@ -384,7 +384,7 @@ namespace Insight.PresentationLayer.UserControls
                     // link below read that field, so they must come after this call.
                     if (Mode == EditModes.Add)
                     {
-                        ModelActionID = objBLModelActions.AddModelAction(ModelID, Convert.ToInt16(cbActions.SelectedValue), ActionName.Trim(), ActionDescription == null || ActionDescription.Trim().Equals(string.Empty) ? null : ActionDescription.Trim(), GlobalVariables.User, modelActionProperties.ToString(), parentModelActionId);
+                        ModelActionID = objBLModelActions.AddModelAction(ModelID, Convert.ToInt16(cbActions.SelectedValue), ActionName.Trim(), ActionDescription == null || ActionDescription.Trim().Equals(string.Empty) ? null : ActionDescription.Trim(), GlobalVariables.User, modelActionProperties.ToString(), parentModelActionId, null);
                     }
                     else if (Mode == EditModes.Update)
                     {
@@ -403,7 +403,7 @@ namespace Insight.PresentationLayer.UserControls
                     if (destTableNameProperty.Value.ToString().Trim().StartsWith(GlobalConstants.ParameterSymbol))
                     {
                         if (lstParams == null) //null if in edit mode
-                            lstParams = objBLModelActions.GetActionParameters(modelActionID, modelID, (int)EditModes.EditComponent);
+                            lstParams = objBLModelActions.GetActionParameters(modelActionID, modelID, (int)CommonCode.ParamGroupName.TableName);
 
                         // Parameter names are compared with ParameterSymbol removed. A name not
                         // found in lstParams adds no link.
@@ -1230,7 +1230,7 @@ namespace Insight.PresentationLayer.UserControls
                         }                        
                     }
 
-                    GlobalFunctions.SetGridColumnWidths(iColumnWidth, dgvColumns);
+                    GlobalFunctions.SetGridColumnWidths(iColumnWidth, dgvColumns, 0);
                 }
             }
             catch (Exception exp)
@@ -1427,7 +1427,7 @@ namespace Insight.PresentationLayer.UserControls
 
                         // The list is reloaded on every call and never left null. btnSave_Click
                         // loads it itself only when this method has not run.
-                        lstParams = objBLModelActions.GetActionParameters(modelActionID, modelID, (int)EditModes.EditComponent);
+                        lstParams = objBLModelActions.GetActionParameters(modelActionID, modelID, (int)CommonCode.ParamGroupName.TableName);
                         if (lstParams == null)
                             lstParams = new List<SlnParam>();
 

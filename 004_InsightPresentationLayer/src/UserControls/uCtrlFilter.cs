@@ -999,7 +999,7 @@ namespace Insight.PresentationLayer.UserControls
                                             }
 
                                             sbPropertyValue.Append("|");
-                                            sbPropertyValue.Append(criterion.Condition.GetStringValue());
+                                            sbPropertyValue.Append(StringValueAttribute.GetStringValue(criterion.Condition));
 
                                             sbPropertyValue.Append("|");
 
@@ -1267,7 +1267,7 @@ namespace Insight.PresentationLayer.UserControls
                         // and the parameter link, because both key on ModelActionID. A blank
                         // description is stored as null.
                         ModelActionID = objBLModelActions.AddModelAction(ModelID, Convert.ToInt16(cbActions.SelectedValue), this.ActionName.Trim(), ((ActionDescription == null || ActionDescription.Trim().Equals(string.Empty)) ? null : ActionDescription.Trim()),
-                        GlobalVariables.User, sbPropertyValue.ToString(), parentModelActionId);
+                        GlobalVariables.User, sbPropertyValue.ToString(), parentModelActionId, null);
                     }
                     else
                     {

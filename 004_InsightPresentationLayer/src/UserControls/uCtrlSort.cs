@@ -750,8 +750,8 @@ namespace Insight.PresentationLayer.UserControls
                     {
                         // Setting ActionName here marks the editor dirty, so isDirty is reset at
                         // the end of the branch.
-                        this.ActionName = objBLModelActions.GetNewModelActionName(modelID, metaActionId);
-                        dsProperties = objBLModelActions.GetModelActionProperties(metaActionId);
+                        this.ActionName = objBLModelActions.GetNewModelActionName(modelID, metaActionId, string.Empty);
+                        dsProperties = objBLModelActions.GetModelActionProperties(metaActionId, null, null);
                         objPropertyGrid.SetProperties(dsProperties, false);
                         this.ListSelectedColumns(dsProperties);
 
@@ -796,7 +796,7 @@ namespace Insight.PresentationLayer.UserControls
                         {
                             this.ActionName = objModelAction.ModelActionName.Trim();
                             this.ActionDescription = objModelAction.ModelActionDescription.Trim();
-                            dsProperties = objBLModelActions.GetModelActionProperties(metaActionId, ModelActionID);
+                            dsProperties = objBLModelActions.GetModelActionProperties(metaActionId, ModelActionID, null);
                             objPropertyGrid.SetProperties(dsProperties, false);
 
                             CustomProperty sourceNameProperty = objPropertyGrid.GetCustomProperty("SourceName");

@@ -1505,7 +1505,7 @@ namespace Insight.PresentationLayer.UserControls
                         ModelActionID = this.objBLModelActions.ModelAction_Add(this.ModelID, Convert.ToInt16(
                             cbActions.SelectedValue), this.ActionName.Trim(),
                             ((this.ActionDescription == null) || (this.ActionDescription.Trim().Equals(string.Empty))) ? null : this.ActionDescription.Trim(),
-                            GlobalVariables.User, metaData.ToString(), leftParentModelActionId, rightParentModelActionId);
+                            GlobalVariables.User, metaData.ToString(), leftParentModelActionId, rightParentModelActionId, null);
                     }
                     else
                     {

@@ -1636,7 +1636,7 @@ namespace Insight.PresentationLayer.UserControls
                     // assignment.
                     if (Mode == EditModes.New)
                     {
-                        ModelActionID = objBLModelActions.ModelAction_Add(ModelID, (short)ModelActionType.Union, ActionName.Trim(), (ActionDescription == null || ActionDescription.Trim().Equals(string.Empty) ? null : ActionDescription.Trim()), GlobalVariables.User, metadata.ToString(), leftParentModelActionId,rightParentModelActionId);
+                        ModelActionID = objBLModelActions.ModelAction_Add(ModelID, (short)9, ActionName.Trim(), (ActionDescription == null || ActionDescription.Trim().Equals(string.Empty) ? null : ActionDescription.Trim()), GlobalVariables.User, metadata.ToString(), leftParentModelActionId,rightParentModelActionId, null);
                     }
                     else
                     {
