@@ -4,6 +4,8 @@ CREATE DATABASE IF NOT EXISTS sln;
 CREATE DATABASE IF NOT EXISTS scn;
 -- The Initial Catalog of the Insight connection.
 CREATE DATABASE IF NOT EXISTS Insight;
+-- The Initial Catalog of ResultSetDbConnectionString (the log tables).
+CREATE DATABASE IF NOT EXISTS ResultSet;
 
 CREATE TABLE IF NOT EXISTS meta.Config (
 	ConfigName VARCHAR(100) NOT NULL PRIMARY KEY,

@@ -328,9 +328,9 @@ CREATE OR REPLACE PROCEDURE sln.p_ModelAction_AddNewColumn(ModelActionID INT, TA
 -- The child takes the parent's new columns and drops those the parent lost, keeping its own derived ones.
 CREATE OR REPLACE PROCEDURE sln.p_Action_UpdateColumnInfo(ParentActionID INT, ChildActionID INT)
 BEGIN
-	DELETE c FROM sln.ModelActionColumnInfo c WHERE c.ModelActionID = ChildActionID
-		AND NOT EXISTS (SELECT 1 FROM sln.ModelActionColumnInfo p WHERE p.ModelActionID = ParentActionID AND p.COLUMN_NAME = c.COLUMN_NAME)
-		AND NOT EXISTS (SELECT 1 FROM sln.ModelActionExpression e WHERE e.ModelActionID = ChildActionID AND e.ColumnName = c.COLUMN_NAME);
+	DELETE c FROM sln.ModelActionColumnInfo c LEFT JOIN sln.ModelActionColumnInfo p ON p.ModelActionID = ParentActionID AND p.COLUMN_NAME = c.COLUMN_NAME
+		LEFT JOIN sln.ModelActionExpression e ON e.ModelActionID = c.ModelActionID AND e.ColumnName = c.COLUMN_NAME
+	WHERE c.ModelActionID = ChildActionID AND p.ModelActionID IS NULL AND e.ModelActionID IS NULL;
 	INSERT INTO sln.ModelActionColumnInfo (ModelActionID, TABLE_SCHEMA, TABLE_NAME, COLUMN_NAME, DATA_TYPE, COLUMN_DEFAULT, IS_NULLABLE, CHARACTER_MAXIMUM_LENGTH,
 		NUMERIC_PRECISION, NUMERIC_PRECISION_RADIX, NUMERIC_SCALE, ALIAS_NAME, Prefix, Suffix)
 	SELECT ChildActionID, p.TABLE_SCHEMA, p.TABLE_NAME, p.COLUMN_NAME, p.DATA_TYPE, p.COLUMN_DEFAULT, p.IS_NULLABLE, p.CHARACTER_MAXIMUM_LENGTH,

@@ -33,7 +33,7 @@ namespace Insight.PresentationLayer
         /// connection matches.
         /// </summary>
         int iDefaultConnectionIndex = -1;
-        string strfilePath = @"C:\Program Files\Insight\Insight.PresentationLayer.exe.config";
+        string strfilePath = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
         #endregion
 
         #region Properties

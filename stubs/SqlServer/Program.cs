@@ -184,10 +184,11 @@ class Session
 
 	int Exec(string sql) { using var c = new MySqlCommand(sql, db); return c.ExecuteNonQuery(); }
 
-	// The few T-SQL spellings the code uses: [db].[dbo].[t] -> `db`.`t`, [name] -> `name`, GETDATE() -> NOW().
+	// The few T-SQL spellings the code uses: [db].[dbo].[t] -> `db`.`t`, dbo.t -> t, [name] -> `name`, GETDATE() -> NOW().
 	static string Translate(string sql)
 	{
 		sql = Regex.Replace(sql, @"\.\[?dbo\]?\.", ".", RegexOptions.IgnoreCase);
+		sql = Regex.Replace(sql, @"(?<![\w\].`])\[?dbo\]?\.(?=[\w\[])", "", RegexOptions.IgnoreCase);
 		sql = Regex.Replace(sql, @"\[((?:[^\]]|\]\])*)\]", m => "`" + m.Groups[1].Value.Replace("]]", "]").Replace("`", "``") + "`");
 		return Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "NOW()", RegexOptions.IgnoreCase);
 	}

@@ -19,14 +19,14 @@ namespace Insight.Tests
 	{
 		const string Db = SolutionTests.Db;
 
-		static Control Get(Control owner, string name)
+		internal static Control Get(Control owner, string name)
 		{
 			return (Control)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		// Shows the form, clicks the button (after validating the fields, as the mouse moving focus
 		// does) and returns the text of the message box it raised (closed at once), or null.
-		static string Click(Form form, Control owner, string button)
+		internal static string Click(Form form, Control owner, string button)
 		{
 			string text = null;
 			Timer timer = new Timer { Interval = 50 };

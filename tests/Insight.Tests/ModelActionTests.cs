@@ -79,6 +79,17 @@ namespace Insight.Tests
 		}
 
 		[Fact]
+		public void DestinationConnection_FollowsModelSettings()
+		{
+			int prj = SolutionTests.NewProject(SolutionTests.NewSolution());
+			List<TreeGridBaseData> settings = new List<TreeGridBaseData> { new SlnSetting { SettingId = 1, ModelValue = "On" },
+				new SlnSetting { SettingId = 2, ModelValue = "Dest" }, new SlnSetting { SettingId = 3, ModelValue = "Logs" } };
+			int m = new BLModels(Db).AddModel(new SlnModel { ProjectID = prj, ModelName = SolutionTests.Unique("Mdl"), CreatedByUser = "test" }, new List<TreeGridBaseData>(), settings);
+			Assert.Equal(new[] { "Dest", "Logs" }, new[] { bl.GetSingleConnectionName(m), bl.GetSingleConnectionNameForLogging(m) });
+			Assert.Equal("", bl.GetSingleConnectionName(NewModel()));
+		}
+
+		[Fact]
 		public void UpdateAction_PropertyStringRoundTrip()
 		{
 			int m = NewModel();

@@ -71,8 +71,8 @@ namespace Insight.PresentationLayer.Common
         }
 
         /// <summary>
-        /// Builds an OLE DB connection string with Windows authentication for the connection chosen
-        /// for logging in the model. Returns an empty string when no connection is found.
+        /// Builds an OLE DB connection string (Windows authentication, or the connection's own SQL login
+        /// when it has one) for the connection chosen for logging in the model. Returns an empty string when no connection is found.
         /// </summary>
         public static string GetLogConnectionString(int modelID)
         {
@@ -94,7 +94,7 @@ namespace Insight.PresentationLayer.Common
                 // Initial Catalog= db ; Integrated Security= SSPI ;Provider=SQLNCLI.1;Auto
                 // Translate=False ".
                 connString = "Data Source=" + slnConnection.DataSource + " ; Initial Catalog= " + slnConnection.InitialCatalog + 
-                    " ; Integrated Security= SSPI " + 
+                    (string.IsNullOrEmpty(slnConnection.AuthUsername) ? " ; Integrated Security= SSPI " : " ; User ID=" + slnConnection.AuthUsername + ";Password=" + slnConnection.AuthPassword + " ") + 
                     @";Provider=SQLNCLI.1;Auto Translate=False ";
             }
 

@@ -65,11 +65,13 @@ namespace Insight.PresentationLayer.CustomControls
                 Type pgType = this.GetType().BaseType;
                 BindingFlags bFlags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public;
                 // Get the private field 'gridView'
-                FieldInfo fi = pgType.GetField("gridView", bFlags);
+                FieldInfo fi = pgType.GetField("gridView", bFlags) ?? pgType.GetField("property_grid_view", bFlags);
                 object o = fi.GetValue(this);
                 // Invoke the method 'MoveSplitterTo'
                 Type t = o.GetType();
                 MethodInfo mi = t.GetMethod("MoveSplitterTo", bFlags);
+                // Mono's grid view (property_grid_view) has no MoveSplitterTo: it places the splitter by a fraction of its width.
+                if (mi == null) { t.GetProperty("SplitterPercent", bFlags).SetValue(o, Math.Min(0.9, (double)value / Math.Max(1, ((Control)o).Width)), null); return; }
                 // MoveSplitterTo takes the new label column width in pixels and moves the splitter
                 // between the label and value columns.
                 mi.Invoke(o, new object[] { value });
@@ -78,10 +80,10 @@ namespace Insight.PresentationLayer.CustomControls
             {
                 Type pgType = this.GetType().BaseType;
                 BindingFlags bFlags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public;
-                FieldInfo fi = pgType.GetField("gridView", bFlags);
+                FieldInfo fi = pgType.GetField("gridView", bFlags) ?? pgType.GetField("property_grid_view", bFlags);
                 object o = fi.GetValue(this);
                 Type t = o.GetType();
-                PropertyInfo pi = t.GetProperty("InternalLabelWidth", bFlags);
+                PropertyInfo pi = t.GetProperty("InternalLabelWidth", bFlags) ?? t.GetProperty("SplitterLocation", bFlags);
                 // InternalLabelWidth is the current label column width, so reading back right
                 // after a set shows where the splitter actually ended up.
                 object ret = pi.GetValue(o, BindingFlags.GetProperty, null, null, null);

@@ -818,6 +818,8 @@ namespace Insight.PresentationLayer.UserControls
                                 destinationServerName.Value = sourceConnection.DataSource;
                                 destinationServerName.ReadOnly = true;
                                 objDataConnection.DataSource = destinationServerName.Value.ToString().Trim();
+                                // SQL logins carry their own credentials; Windows authentication stays for the others.
+                                if (!string.IsNullOrEmpty(sourceConnection.AuthUsername)) objDataConnection.IntegratedSecurity = "User ID=" + sourceConnection.AuthUsername + ";Password=" + sourceConnection.AuthPassword;
                             }
                             CustomProperty destinationDatabaseName = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
                             if (destinationDatabaseName != null)
@@ -896,6 +898,8 @@ namespace Insight.PresentationLayer.UserControls
                                         destinationServerName.Value = destConnection.DataSource;
                                         destinationServerName.ReadOnly = true;
                                         objDataConnection.DataSource = destinationServerName.Value.ToString().Trim();
+                                        // SQL logins carry their own credentials; Windows authentication stays for the others.
+                                        if (!string.IsNullOrEmpty(destConnection.AuthUsername)) objDataConnection.IntegratedSecurity = "User ID=" + destConnection.AuthUsername + ";Password=" + destConnection.AuthPassword;
                                     }
                                     CustomProperty destinationDatabaseName = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
                                     if (destinationDatabaseName != null)
@@ -1712,6 +1716,8 @@ namespace Insight.PresentationLayer.UserControls
                                 destinationServerName.ReadOnly = true;
                                 destinationServerName.Value = destConnection.DataSource;
                                 objDataConnection.DataSource = destinationServerName.Value.ToString().Trim();
+                                // SQL logins carry their own credentials; Windows authentication stays for the others.
+                                if (!string.IsNullOrEmpty(destConnection.AuthUsername)) objDataConnection.IntegratedSecurity = "User ID=" + destConnection.AuthUsername + ";Password=" + destConnection.AuthPassword;
                                 newDestinationTable = false;
                             }
                             CustomProperty destinationDatabaseName = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
