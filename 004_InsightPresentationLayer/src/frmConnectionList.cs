@@ -126,8 +126,8 @@ namespace Insight.PresentationLayer
                 if (!string.IsNullOrEmpty(strConnName))
                 {
                     connectionStringsCollection.Remove(strConnName);
-                    // Modified writes back only the settings that changed.
-                    objConfig.Save(ConfigurationSaveMode.Modified);
+                    // Full: under Mono, Modified drops the unchanged appSettings section.
+                    objConfig.Save(ConfigurationSaveMode.Full);
                 }
             }
             catch (Exception ex)
@@ -151,7 +151,7 @@ namespace Insight.PresentationLayer
                 string strCon = GetConnectionString(objConnection);
                 ConnectionStringSettings cs = new ConnectionStringSettings(objConnection.ConnectionName, strCon, objConnection.DataProvider);
                 connectionStringsCollection.Add(cs);
-                objConfig.Save(ConfigurationSaveMode.Modified);
+                objConfig.Save(ConfigurationSaveMode.Full);
             }
             catch (Exception ex)
             {
@@ -200,7 +200,7 @@ namespace Insight.PresentationLayer
                 ConnectionStringSettings cs = new ConnectionStringSettings(objConnection.ConnectionName, strCon, objConnection.DataProvider);
                 connectionStringsCollection.Remove(strOldConnName);
                 connectionStringsCollection.Add(cs);
-                objConfig.Save(ConfigurationSaveMode.Modified);
+                objConfig.Save(ConfigurationSaveMode.Full);
             }
             catch (Exception ex)
             {

@@ -95,9 +95,9 @@ namespace Insight.PresentationLayer
             this.dgvScenarios.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.ID,
             this.DisplayID,
-            this.ModifiedFlag,
             this.ScenarioName,
-            this.Model});
+            this.Model,
+            this.ModifiedFlag});
             this.dgvScenarios.Location = new System.Drawing.Point(17, 19);
             this.dgvScenarios.MultiSelect = false;
             this.dgvScenarios.Name = "dgvScenarios";

@@ -521,6 +521,9 @@ namespace Insight.PresentationLayer
                         // Copy gives dtModels a table of its own. Its PrimaryKey is set elsewhere
                         // and it feeds the model combo cells.
                         dtModels = dsModels.Tables[0].Copy();
+                        // Mono raises no RowsAdded for bound rows, so the column carries the model list too.
+                        Model.DisplayMember = Model.ValueMember = "ModelName";
+                        Model.DataSource = dtModels;
 
                     }
                     // Reset before rows are loaded so DisplayIDs start at 1.
@@ -917,6 +920,8 @@ namespace Insight.PresentationLayer
                     if (ParamsColumnList.Count > 0)
                     {
                         UpdateScenarioDisplayIDs();
+                        // Mono adds grid columns for new table columns only on a fresh binding.
+                        dgvScenarios.DataSource = null;
                         dgvScenarios.DataSource = dtScenarios;
                         dgvScenarios.Refresh();
                     }

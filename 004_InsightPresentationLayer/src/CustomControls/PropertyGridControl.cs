@@ -324,6 +324,18 @@ namespace Insight.PresentationLayer.CustomControls
                 return true;
             }
 
+            // Mono's grid hands the picked choice back as its text and converts it to the property
+            // type; the choice is kept as that text, as the .NET grid keeps it.
+            public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+            {
+                return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+            }
+
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+            {
+                return value is string ? value : base.ConvertFrom(context, culture, value);
+            }
+
             /// <summary>
             /// Exclusive, so the user can only pick one of the listed choices and cannot type a
             /// free value.

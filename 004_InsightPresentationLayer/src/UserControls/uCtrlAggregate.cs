@@ -1897,6 +1897,7 @@ namespace Insight.PresentationLayer.UserControls
                     // Column details are written only after the action row exists or has been
                     // updated.
                     SaveColumnNames();
+                    this.IsCancelled = false; // Mono closes a modal form at once, so the editor must see the save before Close.
                     this.ParentForm.Close();
                 }
                 this.IsCancelled = false;

@@ -1446,6 +1446,7 @@ namespace Insight.PresentationLayer.UserControls
                     }
                     this.SaveColumnNames();
                     this.SaveExpressionInfo();
+                    this.IsCancelled = false; // Mono closes a modal form at once, so the editor must see the save before Close.
                     this.ParentForm.Close();
                 }
                 this.IsCancelled = false;

@@ -423,6 +423,7 @@ namespace Insight.PresentationLayer.UserControls
                     }
                     // The form closes only when validation passed; otherwise it stays open for
                     // correction.
+                    this.IsCancelled = false; // Mono closes a modal form at once, so the editor must see the save before Close.
                     this.ParentForm.Close();
                 }
                 // This is reached after any Save click that does not throw, including one that

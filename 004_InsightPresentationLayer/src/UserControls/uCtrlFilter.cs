@@ -1285,6 +1285,7 @@ namespace Insight.PresentationLayer.UserControls
 
                     // Edits made only in the conditions grid count as changes for the caller.
                     isDirty = isDirty || objCtrlConditions.IsDirty;
+                    this.IsCancelled = false; // Mono closes a modal form at once, so the editor must see the save before Close.
                     this.ParentForm.Close();
                 }
                 IsCancelled = false;

@@ -1249,6 +1249,7 @@ namespace Insight.PresentationLayer.UserControls
                     }
                     // Column info is written only after the step itself has been added or updated.
                     SaveColumnNames();
+                    this.IsCancelled = false; // Mono closes a modal form at once, so the editor must see the save before Close.
                     this.ParentForm.Close();
                 }
                 IsCancelled = false;

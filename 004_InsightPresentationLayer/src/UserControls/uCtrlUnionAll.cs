@@ -1649,6 +1649,7 @@ namespace Insight.PresentationLayer.UserControls
 
                     isDirty = false;
 
+                    this.IsCancelled = false; // Mono closes a modal form at once, so the editor must see the save before Close.
                     this.ParentForm.Close();
                 }
                 IsCancelled = false;

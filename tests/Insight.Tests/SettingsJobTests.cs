@@ -1,0 +1,199 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Insight.BusinessEntities;
+using Insight.BusinessLayer;
+using Insight.PresentationLayer;
+using Insight.PresentationLayer.Common;
+using Insight.PresentationLayer.UserControls;
+using Insight.PresentationLayer.UserControls.TreeGridView;
+using Xunit;
+using static Insight.Tests.DialogTests;
+using static Insight.Tests.SolutionTests;
+
+namespace Insight.Tests
+{
+	/// <summary>
+	/// Parameters, settings, scenarios, connections and About, driven through their forms as the
+	/// program opens them.
+	/// </summary>
+	public class SettingsJobTests
+	{
+		// While the action runs, fills and closes the first dialog of type T it opens (a message
+		// box it raises is closed too); returns the text of the last message box, or null.
+		static string While<T>(Action action, Action<T> fill = null) where T : Form
+		{
+			string text = null;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach(Form f in new ArrayList(Application.OpenForms))
+					if(f.GetType().Name == "MessageBoxForm")
+					{
+						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.Close();
+					}
+					else if(f is T && f.Visible && fill != null)
+					{
+						Action<T> once = fill;
+						fill = null;
+						f.ValidateChildren();
+						once((T)f);
+						if(f.Visible)
+							f.Close();
+					}
+			};
+			timer.Start();
+			action();
+			timer.Dispose();
+			return text;
+		}
+
+		// Types into a grid cell and leaves it, as the user does.
+		static void Edit(DataGridView grid, string column, int row, string text)
+		{
+			grid.CurrentCell = grid[column, row];
+			grid.BeginEdit(true);
+			ComboBox combo = grid.EditingControl as ComboBox;
+			if(combo != null)
+				combo.SelectedIndex = combo.FindStringExact(text);
+			else
+				grid.EditingControl.Text = text;
+			grid.NotifyCurrentCellDirty(true);
+			grid.EndEdit();
+		}
+
+		[Fact]
+		public void GlobalParameters_AddSavesThroughTheParameterDialog()
+		{
+			string name = Unique("G");
+			frmGlobalParameters form = new frmGlobalParameters();
+			form.Show();
+			While<frmParameter>(((Button)Get(form, "btnAdd")).PerformClick, p =>
+			{
+				Get(p, "txtParameterName").Text = name;
+				Get(p, "txtValue").Text = "v";
+				p.ValidateChildren();
+				((Button)Get(p, "btnSave")).PerformClick();
+			});
+			Assert.Null(Click(form, form, "btnSave"));
+			Assert.Equal("v", new BLParam(Db).GetGlobalParameters().Cast<SlnParam>().Single(x => x.Name == name).ModelValue);
+		}
+
+		[Fact]
+		public void ParameterName_WithSpace_IsRefused()
+		{
+			frmParameter form = new frmParameter(EditModes.Add, ParamLevel.Global, 0);
+			form.Show();
+			Get(form, "txtParameterName").Text = "my param";
+			Get(form, "txtValue").Text = "v";
+			Assert.StartsWith("Parameter name should be alphanumeric.", Click(form, form, "btnSave"));
+			form.Close();
+		}
+
+		[Fact]
+		public void ProjectParameter_InheritTakesSolutionValue_InUseCannotBeDeleted()
+		{
+			int sol = NewSolution(Param("X", "s")), prj = NewProject(sol, Param("X", "p"));
+			frmProject form = new frmProject(EditModes.Update, sol, prj);
+			form.Show();
+			Control ctrl = Get(form, "uCtrlSettingsAndParameters1");
+			((TabControl)Get(ctrl, "tcSettingsAndParameters")).SelectedIndex = 1;
+			InsightGridView grid = (InsightGridView)Get(ctrl, "igvParameters");
+			DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => grid.GetNodeForRow(r).NodeData is SlnParam);
+			row.Cells[2].Value = true;
+			Assert.Equal("s", row.Cells[3].Value);
+			int id = ((SlnParam)grid.GetNodeForRow(row).NodeData).ID, mdl = NewModel(prj);
+			new BLModelParam(Db).AddModelParam(mdl, id, 2000000 + mdl, id + ",", 1);
+			grid.ClearSelection();
+			row.Selected = true;
+			Assert.Equal("Parameter is in use. It cannot be deleted.", While<Form>(((Button)Get(ctrl, "btnDeleteParameter")).PerformClick));
+			form.Close();
+		}
+
+		[Fact]
+		public void GlobalSettings_SingleModeOnWithoutConnection_IsRefused_ElseSaved()
+		{
+			frmGlobalSettings form = new frmGlobalSettings();
+			form.Show();
+			uCtrlSettingsAndParameters ctrl = (uCtrlSettingsAndParameters)Get(form, "uCtrlSettingsAndParameters1");
+			SlnSetting[] s = ctrl.TreeGridBaseDataList.Cast<SlnSetting>().Where(x => x.Name.StartsWith("Single Connection String")).OrderBy(x => x.Name.Length).ToArray();
+			string mode = s[1].GlobalValue, con = s[0].GlobalValue;
+			s[1].GlobalValue = "On";
+			s[0].GlobalValue = "";
+			Assert.StartsWith("Please Select Single Connection String", Click(form, form, "btnSave"));
+			s[1].GlobalValue = mode;
+			s[0].GlobalValue = con;
+			Assert.Null(Click(form, form, "btnSave"));
+			Assert.True(form.IsDisposed);
+		}
+
+		[Fact]
+		public void ScenarioDirector_SavesScenarioWithParameter_DuplicateNameRefused()
+		{
+			int sol = NewSolution(Param("X", "s")), prj = NewProject(sol), mdl = NewModel(prj);
+			int id = ((SlnParam)new BLSolutions(Db).GetSolutionParameters(sol).Single()).ID;
+			new BLModelParam(Db).AddModelParam(mdl, id, 3000000 + mdl, id + ",", 1);
+			frmScenarioDirector form = new frmScenarioDirector { SelectedSolution = new BLSolutions(Db).GetSelectedSolution(sol).SolutionName,
+				SelectedProject = new BLProjects(Db).GetSelectedProject(prj).ProjectName };
+			form.Show();
+			DataGridView grid = (DataGridView)Get(form, "dgvScenarios");
+			Click(form, form, "btnAdd");
+			Edit(grid, "ScenarioName", 0, "S1");
+			While<frmViewParameters>(() => Edit(grid, "Model", 0, new BLModels(Db).GetSelectedModel(mdl).ModelName), v =>
+			{
+				((CheckedListBox)Get(v, "clbParameters")).SetItemChecked(0, true);
+				((Button)Get(v, "btnOk")).PerformClick();
+			});
+			Assert.Equal("Save changes completed.", Click(form, form, "btnSave"));
+			DataRow row = new BLScenarioParams(Db).GetScenarioParameters(prj).Rows.Cast<DataRow>().Single();
+			Assert.Equal("S1", row["ScenarioName"]);
+			Assert.Equal("s", row["ParamValue"]);
+			Click(form, form, "btnAdd");
+			Assert.Equal("Please enter unique scenario names.", While<Form>(() => Edit(grid, "ScenarioName", 1, "s1")));
+			form.Dispose();
+		}
+
+		[Fact]
+		public void InsightConnections_ListTheProgramsConfig_DefaultCannotBeDeleted()
+		{
+			frmConnectionList form = new frmConnectionList(ConnectionMode.InsightDB);
+			form.Show();
+			DataGridView grid = (DataGridView)Get(form, "dgvConnectionList");
+			Assert.Equal(Db, ((SlnConnection)grid.Rows[0].DataBoundItem).ConnectionName);
+			Assert.Equal("Please select non-default connection to delete.", Click(form, form, "btnDelete"));
+			form.Close();
+		}
+
+		[Fact]
+		public void SourceConnections_NewAddsThroughTheDetailsDialog()
+		{
+			string name = Unique("Con");
+			frmConnectionList form = new frmConnectionList(ConnectionMode.OtherDB);
+			form.Show();
+			While<frmConnectionDetails>(((Button)Get(form, "btnNew")).PerformClick, d =>
+			{
+				Get(d, "txtConnectionName").Text = name;
+				Get(d, "txtServer").Text = "127.0.0.1,11433";
+				Get(d, "txtDatabase").Text = "src";
+				((Button)Get(d, "btnOk")).PerformClick();
+			});
+			Assert.Equal("src", new BLConnections(Db).GetConnection(name).InitialCatalog);
+			form.Close();
+		}
+
+		[Fact]
+		public void About_ShowsClientAndDatabaseVersion()
+		{
+			frmMDIParent form = new frmMDIParent();
+			ToolStripMenuItem about = (ToolStripMenuItem)typeof(frmMDIParent).GetField("aboutToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			string text = While<Form>(about.PerformClick);
+			Assert.Contains("Client Version : 2.3.0.1", text);
+			Assert.Contains("Database Version : " + new BLConfig(Db).GetConfigValue("DBVersion"), text);
+			form.Dispose();
+		}
+	}
+}
