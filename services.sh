@@ -69,6 +69,8 @@ case "${1:-start}" in
 			load_database
 		fi
 		start_sqlserver
+		# The folder of the seeded "Package Path" setting, where scenario packages are written.
+		mkdir -p /tmp/insight-packages
 		;;
 	reload)
 		start_mariadb

@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
+using System.Configuration;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -6,6 +10,7 @@ using Insight.BusinessLayer;
 using Insight.PresentationLayer;
 using Insight.PresentationLayer.Common;
 using Insight.PresentationLayer.CustomControls;
+using Insight.PresentationLayer.UserControls;
 using Xunit;
 
 namespace Insight.Tests
@@ -32,29 +37,57 @@ namespace Insight.Tests
 		static frmModelActionEdit Open(int model, ActionType type, string source, EditModes mode = EditModes.Add, int action = 0)
 		{
 			frmModelActionEdit form = new frmModelActionEdit(mode, action, model, type, source);
-			form.Show();
+			Message(form.Show);
 			return form;
 		}
 
-		// Sets a property in the control's grid and raises PropertyValueChanged as the grid does.
-		static void Change(Control ctrl, string name, object value)
+		// Sets a property in the control's grid and raises PropertyValueChanged as the grid does;
+		// returns the text of the message box that raised, or null.
+		static string Change(Control ctrl, string name, object value)
 		{
 			PropertyGridControl grid = (PropertyGridControl)ctrl.GetType().GetProperty("ActionPropertyGrid").GetValue(ctrl, null);
-			GridItem root = grid.SelectedGridItem;
+			GridItem root = grid.SelectedGridItem ?? (GridItem)typeof(PropertyGrid).GetField("root_grid_item", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
 			while(root.Parent != null)
 				root = root.Parent;
 			GridItem item = root.GridItems.Cast<GridItem>().SelectMany(g => new[] { g }.Concat(g.GridItems.Cast<GridItem>())).First(g => g.PropertyDescriptor != null && g.PropertyDescriptor.Name == name);
 			object old = item.Value;
 			item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-			ctrl.GetType().GetMethod("objPropertyGrid_PropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctrl, new object[] { grid, new PropertyValueChangedEventArgs(item, old) });
+			return Message(() => ctrl.GetType().GetMethod("objPropertyGrid_PropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctrl, new object[] { grid, new PropertyValueChangedEventArgs(item, old) }));
 		}
 
 		static string[] Names(DataTable t) { return t.Rows.Cast<DataRow>().Select(r => r["ModelActionName"].ToString()).ToArray(); }
 
+		static int NewModel() { return SolutionTests.NewModel(SolutionTests.NewProject(SolutionTests.NewSolution())); }
+
+		string Property(int action, string name)
+		{
+			return bl.GetModelActionProperties(null, action, null).Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["PropertyName"] == name)["PropertyValue"].ToString();
+		}
+
+		// Runs the action and returns the text of the message box it raised (closed at once), or null.
+		static string Message(Action action)
+		{
+			string text = null;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach(Form f in new ArrayList(Application.OpenForms))
+					if(f.GetType().Name == "MessageBoxForm")
+					{
+						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.Close();
+					}
+			};
+			timer.Start();
+			action();
+			timer.Dispose();
+			return text;
+		}
+
 		[Fact]
 		public void UnionAll_NeedsSecondSourceThenSavesBothParents()
 		{
-			int m = SolutionTests.NewModel(SolutionTests.NewProject(SolutionTests.NewSolution()));
+			int m = NewModel();
 			Source(m, "A");
 			Source(m, "B");
 			frmModelActionEdit form = Open(m, ActionType.UnionAll, "A");
@@ -65,6 +98,127 @@ namespace Insight.Tests
 			int all = (int)new BLModels(Db).GetModelActions(m, out _).Tables[0].Rows.Cast<DataRow>().Single(r => r["ModelActionName"].ToString() == "Union All_1")["ModelActionID"];
 			Assert.Equal(new[] { "A", "B" }, Names(bl.GetModelActionSourceAndDestination(m, all).Tables[0]));
 			form.Dispose();
+		}
+
+		[Fact]
+		public void GetSource_BlankConnectionRefusedThenSavesTheTableColumns()
+		{
+			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
+			{
+				db.Open();
+				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
+			}
+			string con = SolutionTests.Unique("Con");
+			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
+			frmModelActionEdit form = Open(NewModel(), ActionType.GetSource, null);
+			Control ctrl = DialogTests.Get(form, "objCtrlGetSrc");
+			Assert.Equal("Connection Name cannot be blank.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Change(ctrl, "ConnectionName", con);
+			Change(ctrl, "TableViewName", "[actjob].[cust]");
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.True(form.ModelActionID > 0);
+			Assert.Equal(new[] { "CustId", "Name" }, new BLModelActionColumnInfo(Db).GetModelActionColumnInfo(form.ModelActionID).Select(c => c.ColumnName.Trim()));
+		}
+
+		// Adding (the tab opens the editor with the row dropped on as source), then editing it.
+		[Fact]
+		public void Sort_NoColumnsRefusedThenSavesUnderItsSourceAndRenames()
+		{
+			int m = NewModel(), a = Source(m, "A");
+			frmModelActionEdit form = Open(m, ActionType.Sort, "A");
+			Control ctrl = DialogTests.Get(form, "objCtrlSort");
+			Assert.Equal("Sort columns are not specified.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			((ListBox)DialogTests.Get(ctrl, "lstColumnNames")).SelectedIndex = 1;
+			Message(((Button)DialogTests.Get(ctrl, "btnAdd")).PerformClick);
+			((PropertyGridControl)DialogTests.Get(ctrl, "objPropertyGrid")).GetCustomProperty("RankColName").Value = "R";
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			int sort = form.ModelActionID;
+			Assert.Equal(a, bl.GetParentModelActionID(sort, out _));
+			Assert.StartsWith("Name", Property(sort, "SortedColumn"));
+			form = Open(m, ActionType.Sort, null, EditModes.Update, sort);
+			ctrl = DialogTests.Get(form, "objCtrlSort");
+			DialogTests.Get(ctrl, "txtActionName").Text = "ByName";
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.False(form.IsCancelled);
+			Assert.Equal("ByName", bl.GetSelectedModelAction(sort).ModelActionName);
+		}
+
+		[Fact]
+		public void Filter_LikeOnMaxColumnRefusedThenCriteriaSaved()
+		{
+			int m = NewModel(), a = Source(m, "A");
+			new BLModelActionColumnInfo(Db).AddModelActionColumnInfo(a, "dbo", "T", "Notes", "varchar", null, "YES", -1, null, null, null, "Notes");
+			frmModelActionEdit form = Open(m, ActionType.Filter, "A");
+			Control ctrl = DialogTests.Get(form, "objCtrlFilter");
+			uCtrlConditions conditions = (uCtrlConditions)DialogTests.Get(ctrl, "objCtrlConditions");
+			conditions.ListCriteria.Add(new FilterCriteriaColumns { ColumnName = "Notes", Condition = FilterCondition.Like, EnteredValue = "a", Clause = FilterClause.BLANK });
+			Assert.Equal("The condition Like cannot be used with the data type varchar(max).", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			conditions.ListCriteria[0].ColumnName = "Name";
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.True(form.ModelActionID > 0);
+			Assert.Contains("Name", Property(form.ModelActionID, "FilterCriteria"));
+		}
+
+		[Fact]
+		public void Aggregate_DuplicateDisplayNameRefusedThenSaved()
+		{
+			int m = NewModel();
+			Source(m, "A");
+			frmModelActionEdit form = Open(m, ActionType.Aggregate, "A");
+			Control ctrl = DialogTests.Get(form, "objCtrlAggregate");
+			ListBox columns = (ListBox)DialogTests.Get(ctrl, "lstColumnNames");
+			for(int i = 0; i < 2; i++)
+			{
+				columns.SelectedIndex = 0;
+				Message(((Button)DialogTests.Get(ctrl, "btnAdd")).PerformClick);
+			}
+			DataGridView grid = (DataGridView)DialogTests.Get(ctrl, "dgvSelectedColumns");
+			grid.Rows[1].Cells[2].Value = grid.Rows[0].Cells[2].Value;
+			Assert.Equal("Display names must be unique.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			grid.Rows[1].Cells[2].Value = "Other";
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.True(form.ModelActionID > 0);
+			Assert.Contains("Other", Property(form.ModelActionID, "AggregateColumn"));
+		}
+
+		[Fact]
+		public void DerivedColumn_NoExpressionRefused()
+		{
+			int m = NewModel();
+			Source(m, "A");
+			frmModelActionEdit form = Open(m, ActionType.DerivedField, "A");
+			Assert.Equal("Enter an expression.", DialogTests.Click(form, DialogTests.Get(form, "objCtrlDerivedField"), "btnSaveModel"));
+			form.Dispose();
+		}
+
+		// Compile: a model is valid while every action has its inputs.
+		[Fact]
+		public void Compile_OrphanActionMakesTheModelInvalid()
+		{
+			int m = NewModel();
+			Source(m, "A");
+			CustomTabPage page = new CustomTabPage("Model", m, "M", null);
+			page.ListModelActions(m);
+			Assert.True(page.ValidateModelActions());
+			bl.AddModelAction(m, 2, "Orphan", null, "test", "26=Orphan", 0, null);
+			page.ListModelActions(m);
+			Assert.False(page.ValidateModelActions());
+		}
+
+		// Each action type's default property string is saved and read back unchanged.
+		[Fact]
+		public void PropertyString_RoundTripsForEveryActionType()
+		{
+			int m = NewModel();
+			foreach(DataRow type in new BLActions(Db).GetAllMetaActions().Tables[0].Rows)
+			{
+				short id = Convert.ToInt16(type["ActionID"]);
+				DataRow[] props = bl.GetModelActionProperties(id, null, null).Tables[0].Rows.Cast<DataRow>().ToArray();
+				string text = string.Join("[;;]", props.Select(r => r["ActionPropertyID"] + "=" + (r["PropertyName"].ToString() == "Name" ? "N" + id : "v" + r["ActionPropertyID"])));
+				int action = bl.AddModelAction(m, id, "N" + id, null, "test", text, 0, null);
+				foreach(DataRow saved in bl.GetModelActionProperties(null, action, null).Tables[0].Rows)
+					Assert.Equal(saved["PropertyName"].ToString() == "Name" ? "N" + id : "v" + saved["ActionPropertyID"], saved["PropertyValue"].ToString());
+			}
 		}
 	}
 }

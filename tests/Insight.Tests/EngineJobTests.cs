@@ -12,7 +12,7 @@ using static Insight.Tests.SolutionTests;
 namespace Insight.Tests
 {
 	/// <summary>
-	/// The rules build and scenarios rest on, for a model of source, sort, filter, derived column and destination over engsrc/engdst.
+	/// Preview, build, execute and scenario build / execute through the model tab and frmExecuteScenario, and the rules they rest on, for a model of source, sort, filter, derived column and destination over engsrc/engdst.
 	/// </summary>
 	public class EngineJobTests
 	{
@@ -72,36 +72,23 @@ namespace Insight.Tests
 			Assert.Contains("Orphan", Assert.ThrowsAny<Exception>(() => new BLScenario(Db).BuildScenario(mdl)).Message);
 		}
 
-		[Fact]
-		public void Preview_OpensATabWithThePreviewOfTheCurrentAction()
+		// Opens the model's tab as a model node does, in a window of the program's size.
+		CustomTabPage ModelTab()
 		{
 			CustomTabPage page = new CustomTabPage("Model", mdl, "M", null);
 			page.ListModelActions(mdl);
 			Form form = new Form { Width = 1000, Height = 700 };
-			TabControl tabs = new TabControl();
+			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
 			tabs.TabPages.Add(page);
-			tabs.Dock = DockStyle.Fill;
 			form.Controls.Add(tabs);
 			form.Show();
-			DataGridView grid = (DataGridView)DialogTests.Get(page, "treeGridViewActions");
-			grid.CurrentCell = grid.Rows[2].Cells[1];
-			Timer guard = new Timer { Interval = 50 };
-			guard.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()) f.Close(); };
-			guard.Start();
-			typeof(CustomTabPage).GetMethod("HandlePreviewMenuClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(page, new object[] { "Recent Modified Action" });
-			guard.Dispose();
-			Control preview = ((TabControl)DialogTests.Get(page, "tcActionPreview")).TabPages["BigOnes"].Controls["BigOnes"];
-			Assert.Equal("Id,Customer,Amount", string.Join(",", ((DataGridView)DialogTests.Get(preview, "dgvPreview")).Columns.Cast<DataGridViewColumn>().Select(c => c.Name)));
-			form.Close();
+			return page;
 		}
 
-		// Build (false) and Execute (true) of the toolbar on the model tab: the Save dialog gets a path under /tmp, then the message is read.
-		[Theory, InlineData(false, "The package was created successfully."), InlineData(true, "The package ran successfully.")]
-		public void BuildAndExecute_WriteThePackageWhereTheUserChose(bool execute, string message)
+		// Runs a step of the model tab, answers its Save dialog with path and returns the text of the message box it raised (closed at once).
+		static string Run(Action step, string path = null)
 		{
-			CustomTabPage page = new CustomTabPage("Model", mdl, "M", null);
-			page.ListModelActions(mdl);
-			string path = "/tmp/" + Unique("pkg") + ".dtsx", text = null;
+			string text = null;
 			Timer guard = new Timer { Interval = 50 };
 			guard.Tick += delegate
 			{
@@ -121,13 +108,9 @@ namespace Insight.Tests
 				}
 			};
 			guard.Start();
-			Assert.True(page.ValidateModelActions());
-			page.CreatePackage(execute);
+			step();
 			guard.Dispose();
-			Assert.Equal(message, text);
-			Assert.Contains("Doubled", System.IO.File.ReadAllText(path));
-			Assert.Contains("MinAmount", System.IO.File.ReadAllText(path.Replace("dtsx", "dtsconfig")));
-			Assert.Equal(execute ? 1 : 0, Convert.ToInt32(ExecSql("SELECT COUNT(*) FROM sln.ActionStatistics WHERE ModelID = @ID", mdl)));
+			return text;
 		}
 
 		static IEnumerable<Control> Descendants(Control c)
@@ -135,12 +118,37 @@ namespace Insight.Tests
 			return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 		}
 
+		[Fact]
+		public void Preview_OpensATabWithThePreviewOfTheCurrentAction()
+		{
+			CustomTabPage page = ModelTab();
+			DataGridView grid = (DataGridView)DialogTests.Get(page, "treeGridViewActions");
+			grid.CurrentCell = grid.Rows[2].Cells[1];
+			Assert.Null(Run(() => typeof(CustomTabPage).GetMethod("HandlePreviewMenuClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(page, new object[] { "Recent Modified Action" })));
+			Control preview = ((TabControl)DialogTests.Get(page, "tcActionPreview")).TabPages["BigOnes"].Controls["BigOnes"];
+			Assert.Equal("Id,Customer,Amount", string.Join(",", ((DataGridView)DialogTests.Get(preview, "dgvPreview")).Columns.Cast<DataGridViewColumn>().Select(c => c.Name)));
+			page.FindForm().Close();
+		}
+
+		// Build (false) and Execute (true) of the toolbar: the model is validated, then the package is written where the Save dialog says.
+		[Theory, InlineData(false, "The package was created successfully."), InlineData(true, "The package ran successfully.")]
+		public void BuildAndExecute_WriteThePackageWhereTheUserChose(bool execute, string message)
+		{
+			CustomTabPage page = ModelTab();
+			string path = "/tmp/" + Unique("pkg") + ".dtsx";
+			Assert.True(page.ValidateModelActions());
+			Assert.Equal(message, Run(() => page.CreatePackage(execute), path));
+			Assert.Contains("Doubled", System.IO.File.ReadAllText(path));
+			Assert.Contains("MinAmount", System.IO.File.ReadAllText(path.Replace("dtsx", "dtsconfig")));
+			Assert.Equal(execute ? 1 : 0, Convert.ToInt32(ExecSql("SELECT COUNT(*) FROM sln.ActionStatistics WHERE ModelID = @ID", mdl)));
+			page.FindForm().Close();
+		}
+
 		// Opens the build / execute form on a scenario of the model (MinAmount = 35) moved to the schedule, as the scenario director opens it.
 		frmExecuteScenario Scheduled(out string package)
 		{
 			int scn = new BLScenario(Db).AddScenario(0, mdl, "Above35");
 			new BLScenarioParams(Db).AddScenarioParam(scn, new BLModels(Db).GetModelParameters(mdl).Cast<SlnParam>().Single().ID, "35");
-			System.IO.Directory.CreateDirectory("/tmp/insight-packages");
 			frmExecuteScenario form = new frmExecuteScenario { SolutionID = sol, ProjectID = prj, Solution = "S", Project = Unique("P") };
 			Assert.Null(DialogTests.Click(form, form, "btnSelectDefined"));
 			Assert.Null(DialogTests.Click(form, form, "btnToScheduled"));
