@@ -151,7 +151,7 @@ namespace Insight.Tests
 			frmModelActionEdit form = Open(m, ActionType.Filter, "A");
 			Control ctrl = DialogTests.Get(form, "objCtrlFilter");
 			uCtrlConditions conditions = (uCtrlConditions)DialogTests.Get(ctrl, "objCtrlConditions");
-			conditions.ListCriteria.Add(new FilterCriteriaColumns { ColumnName = "Notes", Condition = FilterCondition.Like, EnteredValue = "a", Clause = FilterClause.BLANK });
+			conditions.ListCriteria = new System.ComponentModel.BindingList<FilterCriteriaColumns> { new FilterCriteriaColumns { ColumnName = "Notes", Condition = FilterCondition.Like, EnteredValue = "a", Clause = FilterClause.BLANK } };
 			Assert.Equal("The condition Like cannot be used with the data type varchar(max).", DialogTests.Click(form, ctrl, "btnSaveModel"));
 			conditions.ListCriteria[0].ColumnName = "Name";
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
@@ -173,12 +173,14 @@ namespace Insight.Tests
 				Message(((Button)DialogTests.Get(ctrl, "btnAdd")).PerformClick);
 			}
 			DataGridView grid = (DataGridView)DialogTests.Get(ctrl, "dgvSelectedColumns");
+			MethodInfo endEdit = ctrl.GetType().GetMethod("dgvSelectedColumns_CellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance);
 			grid.Rows[1].Cells[2].Value = grid.Rows[0].Cells[2].Value;
-			Assert.Equal("Display names must be unique.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.Equal("Display names must be unique.", Message(() => endEdit.Invoke(ctrl, new object[] { grid, new DataGridViewCellEventArgs(2, 1) })));
 			grid.Rows[1].Cells[2].Value = "Other";
+			endEdit.Invoke(ctrl, new object[] { grid, new DataGridViewCellEventArgs(2, 1) });
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			Assert.True(form.ModelActionID > 0);
-			Assert.Contains("Other", Property(form.ModelActionID, "AggregateColumn"));
+			Assert.Equal(new[] { "CustId", "Other" }, new BLModelActionColumnInfo(Db).GetModelActionColumnInfo(form.ModelActionID).Select(c => c.AliasName.Trim()));
 		}
 
 		[Fact]
