@@ -9,7 +9,7 @@ xvfb=""
 [ -n "${DISPLAY:-}" ] || xvfb="xvfb-run -a"
 log=$(mktemp)
 MONO_IOMAP=all setsid $xvfb mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-	tests/Insight.Tests/bin/Debug/net48/Insight.Tests.dll -noshadow "$@" >"$log" 2>&1 &
+	tests/Insight.Tests/bin/Debug/net48/Insight.Tests.dll -noshadow -parallel none "$@" >"$log" 2>&1 &
 pid=$!
 tail -n +1 -f --pid=$pid "$log" &
 # Mono may hang in its timer thread after the run has finished: the summary ends the wait.

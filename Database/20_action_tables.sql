@@ -165,7 +165,7 @@ INSERT IGNORE INTO meta.ActionProperty (ActionPropertyID, ActionID, PropertyName
 	(11, 1, 'ConnectionString', 'Connection String', NULL, '', 0, 0, 11),
 	(26, 2, 'Name', 'Name', NULL, '', 1, 0, 1), (27, 2, 'SourceName', 'Source', NULL, '', 1, 0, 2),
 	(28, 2, 'SortedColumn', 'Sorted Columns', NULL, '', 0, 1, 3), (29, 2, 'GenerateRank', 'Generate Rank', 'Yes,No', 'No', 1, 0, 4),
-	(30, 2, 'RankColName', 'Rank Column Name', NULL, '', 1, 0, 5), (31, 2, 'RankSSISExp', 'Rank Expression', NULL, '', 0, 0, 6),
+	(30, 2, 'RankColName', 'Rank Column Name', NULL, 'Rank', 1, 0, 5), (31, 2, 'RankSSISExp', 'Rank Expression', NULL, '', 0, 0, 6),
 	(32, 2, 'ColumnName', 'Columns', NULL, '', 0, 0, 7),
 	(51, 3, 'Name', 'Name', NULL, '', 0, 0, 1), (52, 3, 'SourceName', 'Source', NULL, '', 1, 0, 2),
 	(53, 3, 'DestinationType', 'Destination Type', NULL, 'SQL Server', 1, 0, 3),

@@ -110,9 +110,9 @@ namespace Insight.BusinessLayer
         /// Table creation runs against the named server and database, not against the connection
         /// given to the constructor.
         /// </summary>
-        public void CreateNewDestinationTable(string serverName, string strDataBaseName, string strTableSchema, string strTableName, string strColumns)
+        public void CreateNewDestinationTable(string serverName, string strDataBaseName, string strTableSchema, string strTableName, string strColumns, string strLogin = null)
         {
-            objDALModelActions.CreateNewDestinationTable(serverName, strDataBaseName, strTableSchema, strTableName, strColumns);
+            objDALModelActions.CreateNewDestinationTable(serverName, strDataBaseName, strTableSchema, strTableName, strColumns, strLogin);
         }
 
         /// <summary>

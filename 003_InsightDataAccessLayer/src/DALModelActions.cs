@@ -400,13 +400,14 @@ namespace Insight.DataAccessLayer
         }
 
         public void   CreateNewDestinationTable(string serverName, string strDataBaseName, string strTableSchema,
-            string strTableName, string strColumns)
+            string strTableName, string strColumns, string strLogin = null)
         {
             SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
             builder.DataSource = serverName ?? string.Empty;
             builder.InitialCatalog = strDataBaseName ?? string.Empty;
-            builder.IntegratedSecurity = true;
-            SqlConnection conn = new SqlConnection(builder.ConnectionString);
+            // A connection with its own login passes it as "User ID=..;Password=.."; the others use Windows authentication.
+            builder.IntegratedSecurity = strLogin == null;
+            SqlConnection conn = new SqlConnection(builder.ConnectionString + (strLogin == null ? "" : ";" + strLogin));
             conn.Open();
             SqlCommand sqlCmd = new SqlCommand();
             sqlCmd.Connection = conn;

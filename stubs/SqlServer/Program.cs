@@ -184,12 +184,17 @@ class Session
 
 	int Exec(string sql) { using var c = new MySqlCommand(sql, db); return c.ExecuteNonQuery(); }
 
-	// The few T-SQL spellings the code uses: [db].[dbo].[t] -> `db`.`t`, dbo.t -> t, [name] -> `name`, GETDATE() -> NOW().
+	// The few T-SQL spellings the code uses: [db].[dbo].[t] -> `db`.`t`, dbo.t -> t, [name] -> `name`, varchar(max) -> LONGTEXT, GETDATE() -> NOW().
 	static string Translate(string sql)
 	{
 		sql = Regex.Replace(sql, @"\.\[?dbo\]?\.", ".", RegexOptions.IgnoreCase);
 		sql = Regex.Replace(sql, @"(?<![\w\].`])\[?dbo\]?\.(?=[\w\[])", "", RegexOptions.IgnoreCase);
 		sql = Regex.Replace(sql, @"\[((?:[^\]]|\]\])*)\]", m => "`" + m.Groups[1].Value.Replace("]]", "]").Replace("`", "``") + "`");
+		// GetSchema("Columns") runs sys.sp_columns_managed catalog, owner, table, column: answered from information_schema.
+		sql = Regex.Replace(sql, @"^\s*EXEC\s+sys\.sp_columns_managed\s+N?(@\w+|'[^']*'|NULL)\s*,\s*N?(@\w+|'[^']*'|NULL)\s*,\s*N?(@\w+|'[^']*'|NULL)\s*,\s*N?(@\w+|'[^']*'|NULL).*$", m =>
+			"DROP TEMPORARY TABLE IF EXISTS _cols; CREATE TEMPORARY TABLE _cols (TABLE_CATALOG VARCHAR(64), TABLE_SCHEMA VARCHAR(64), TABLE_NAME VARCHAR(64), COLUMN_NAME VARCHAR(64), ORDINAL_POSITION INT, COLUMN_DEFAULT TEXT, IS_NULLABLE VARCHAR(3), DATA_TYPE VARCHAR(64), CHARACTER_MAXIMUM_LENGTH INT, CHARACTER_OCTET_LENGTH INT, NUMERIC_PRECISION TINYINT UNSIGNED, NUMERIC_PRECISION_RADIX SMALLINT, NUMERIC_SCALE INT, DATETIME_PRECISION SMALLINT, CHARACTER_SET_NAME VARCHAR(64)) " +
+			$"SELECT c.TABLE_SCHEMA TABLE_CATALOG, c.TABLE_SCHEMA, c.TABLE_NAME, c.COLUMN_NAME, c.ORDINAL_POSITION, c.COLUMN_DEFAULT, c.IS_NULLABLE, c.DATA_TYPE, LEAST(c.CHARACTER_MAXIMUM_LENGTH, 2147483647) CHARACTER_MAXIMUM_LENGTH, LEAST(c.CHARACTER_OCTET_LENGTH, 2147483647) CHARACTER_OCTET_LENGTH, c.NUMERIC_PRECISION, IF(c.NUMERIC_PRECISION IS NULL, NULL, 10) NUMERIC_PRECISION_RADIX, c.NUMERIC_SCALE, c.DATETIME_PRECISION, c.CHARACTER_SET_NAME FROM information_schema.COLUMNS c WHERE c.TABLE_SCHEMA = IFNULL({m.Groups[2]}, IFNULL({m.Groups[1]}, DATABASE())) AND c.TABLE_NAME = IFNULL({m.Groups[3]}, c.TABLE_NAME) AND c.COLUMN_NAME = IFNULL({m.Groups[4]}, c.COLUMN_NAME); SELECT * FROM _cols", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+		sql = Regex.Replace(sql, @"\bn?varchar\s*\(\s*max\s*\)", "LONGTEXT", RegexOptions.IgnoreCase);
 		return Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "NOW()", RegexOptions.IgnoreCase);
 	}
 

@@ -45,7 +45,7 @@ namespace Insight.Tests
 		// returns the text of the message box that raised, or null.
 		static string Change(Control ctrl, string name, object value)
 		{
-			PropertyGridControl grid = (PropertyGridControl)ctrl.GetType().GetProperty("ActionPropertyGrid").GetValue(ctrl, null);
+			PropertyGridControl grid = (PropertyGridControl)DialogTests.Get(ctrl, "objPropertyGrid");
 			GridItem root = grid.SelectedGridItem ?? (GridItem)typeof(PropertyGrid).GetField("root_grid_item", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
 			while(root.Parent != null)
 				root = root.Parent;
@@ -97,6 +97,7 @@ namespace Insight.Tests
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			int all = (int)new BLModels(Db).GetModelActions(m, out _).Tables[0].Rows.Cast<DataRow>().Single(r => r["ModelActionName"].ToString() == "Union All_1")["ModelActionID"];
 			Assert.Equal(new[] { "A", "B" }, Names(bl.GetModelActionSourceAndDestination(m, all).Tables[0]));
+			Assert.DoesNotContain("=", Property(all, "UnionAllColumn"));
 			form.Dispose();
 		}
 
@@ -130,7 +131,6 @@ namespace Insight.Tests
 			Assert.Equal("Sort columns are not specified.", DialogTests.Click(form, ctrl, "btnSaveModel"));
 			((ListBox)DialogTests.Get(ctrl, "lstColumnNames")).SelectedIndex = 1;
 			Message(((Button)DialogTests.Get(ctrl, "btnAdd")).PerformClick);
-			((PropertyGridControl)DialogTests.Get(ctrl, "objPropertyGrid")).GetCustomProperty("RankColName").Value = "R";
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			int sort = form.ModelActionID;
 			Assert.Equal(a, bl.GetParentModelActionID(sort, out _));
@@ -154,6 +154,7 @@ namespace Insight.Tests
 			conditions.ListCriteria = new System.ComponentModel.BindingList<FilterCriteriaColumns> { new FilterCriteriaColumns { ColumnName = "Notes", Condition = FilterCondition.Like, EnteredValue = "a", Clause = FilterClause.BLANK } };
 			Assert.Equal("The condition Like cannot be used with the data type varchar(max).", DialogTests.Click(form, ctrl, "btnSaveModel"));
 			conditions.ListCriteria[0].ColumnName = "Name";
+			conditions.ListCriteria.AddNew(); // the item Mono's grid keeps for its new row
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			Assert.True(form.ModelActionID > 0);
 			Assert.Contains("Name", Property(form.ModelActionID, "FilterCriteria"));
@@ -221,6 +222,77 @@ namespace Insight.Tests
 				foreach(DataRow saved in bl.GetModelActionProperties(null, action, null).Tables[0].Rows)
 					Assert.Equal(saved["PropertyName"].ToString() == "Name" ? "N" + id : "v" + saved["ActionPropertyID"], saved["PropertyValue"].ToString());
 			}
+		}
+
+		// Union: the same action on both sides is refused; the source cells offer the model's actions.
+		[Fact]
+		public void Union_SameSourceBothSidesRefused()
+		{
+			int m = NewModel();
+			Source(m, "A");
+			Source(m, "B");
+			frmModelActionEdit form = Open(m, ActionType.Union, "A");
+			Control ctrl = DialogTests.Get(form, "objCtrlMerge");
+			PropertyGridControl grid = (PropertyGridControl)DialogTests.Get(ctrl, "objPropertyGrid");
+			// Through the grid's own entry, as a pick in the drop-down sets it.
+			Func<string, string, string> pick = (name, value) => Message(() =>
+			{
+				GridItem item = grid.SelectedGridItem.Parent.GridItems.Cast<GridItem>().First(g => g.PropertyDescriptor != null && g.PropertyDescriptor.Name == name);
+				grid.SelectedGridItem = item;
+				item.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(item, new object[] { value, null });
+			});
+			grid.SelectedGridItem = ((GridItem)typeof(PropertyGrid).GetField("root_grid_item", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid)).GridItems[0];
+			Assert.Null(pick("SourceLeft", "A"));
+			Assert.Equal("The left and right sources cannot be the same.", pick("SourceRight", "A"));
+			Assert.Null(pick("SourceRight", "B"));
+			Assert.Equal(2, ((DataGridView)DialogTests.Get(ctrl, "dgvUnionColumns")).Rows.Count);
+			form.Dispose();
+		}
+
+		// Navigation: "(Source) B" makes B, inside a collapsed group, the current row.
+		[Fact]
+		public void Navigation_SelectsTheNamedActionInAGroup()
+		{
+			int m = NewModel(), a = Source(m, "A"), b = Source(m, "B");
+			BLGroups groups = new BLGroups(Db);
+			groups.UpdateGroupActionHierarchy(b, groups.AddGroup(m, "G", null, null));
+			CustomTabPage page = new CustomTabPage("Model", m, "M", null);
+			Form host = new Form();
+			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+			tabs.TabPages.Add(page);
+			host.Controls.Add(tabs);
+			host.Show();
+			page.ListModelActions(m);
+			Insight.PresentationLayer.UserControls.TreeGridView.InsightGridView grid = (Insight.PresentationLayer.UserControls.TreeGridView.InsightGridView)DialogTests.Get(page, "treeGridViewActions");
+			page.GetType().GetMethod("NavigationSubMenu_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { new MenuItem("(Source) B"), EventArgs.Empty });
+			Assert.Equal("B", ((Insight.BusinessEntities.SlnModelAction)grid.GetNodeForRow(grid.CurrentRow).NodeData).ModelActionName);
+			host.Dispose();
+		}
+			// Model Destination: with a table chosen and nothing mapped, Save is refused. Its load
+		// tries the not yet chosen server and raises an error box, so it is built inside Message.
+		[Fact]
+		public void Destination_NoMappedColumnRefused()
+		{
+			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
+			{
+				db.Open();
+				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
+			}
+			string con = SolutionTests.Unique("Con");
+			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
+			int m = NewModel();
+			Source(m, "A");
+			frmModelActionEdit form = null;
+			Message(() => form = Open(m, ActionType.Destination, "A"));
+			Control ctrl = DialogTests.Get(form, "objCtrlDestination");
+			Assert.Null(Change(ctrl, "DestinationConnectionName", con));
+			PropertyGridControl grid = (PropertyGridControl)DialogTests.Get(ctrl, "objPropertyGrid");
+			string r = Change(ctrl, "DestinationTableName", grid.GetCustomProperty("DestinationTableName").ValueList.Cast<object>().First(v => v.ToString().ToLower().Contains("cust")).ToString());
+			Assert.Null(r);
+			foreach(DataGridViewRow row in ((DataGridView)DialogTests.Get(ctrl, "dgvColumns")).Rows)
+				row.Cells[1].Value = GlobalConstants.DefaultComboboxnNullText;
+			Assert.Equal("Map at least one column to the destination.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			form.Dispose();
 		}
 	}
 }

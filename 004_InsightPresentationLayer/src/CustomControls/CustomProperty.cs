@@ -292,6 +292,12 @@ namespace Insight.PresentationLayer.CustomControls
             m_Property.Value = value;
         }
 
+        // Not cached: a control may turn a property into a drop-down after the grid has read it, and Mono's grid keeps its entries.
+        public override TypeConverter Converter
+        {
+            get { return TypeDescriptor.GetConverter(PropertyType); }
+        }
+
         public override object GetEditor(Type editorBaseType) {
             return base.GetEditor(editorBaseType);
         }

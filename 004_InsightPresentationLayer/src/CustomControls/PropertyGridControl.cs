@@ -93,6 +93,20 @@ namespace Insight.PresentationLayer.CustomControls
 
         CustomClass customProperties = new CustomClass();
 
+        // Mono's grid hands the new value as the old one; the value the item had when selected is handed on instead.
+        object selectedValue;
+        protected override void OnSelectedGridItemChanged(SelectedGridItemChangedEventArgs e)
+        {
+            selectedValue = e.NewSelection == null ? null : e.NewSelection.Value;
+            base.OnSelectedGridItemChanged(e);
+        }
+
+        protected override void OnPropertyValueChanged(PropertyValueChangedEventArgs e)
+        {
+            base.OnPropertyValueChanged(e.ChangedItem.Value == e.OldValue ? new PropertyValueChangedEventArgs(e.ChangedItem, selectedValue) : e);
+            selectedValue = e.ChangedItem.Value;
+        }
+
         public void AddProperty(CustomProperty objCustomProperty)
         {
             customProperties.Add(objCustomProperty);

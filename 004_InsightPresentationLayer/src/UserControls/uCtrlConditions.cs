@@ -174,6 +174,9 @@ namespace Insight.PresentationLayer.UserControls
         public bool ValidateGrid()
         {
             dgvConditions.EndEdit();
+            // Mono's grid keeps the item it added for its new row though nothing was entered in it; it is dropped, as .NET cancels it.
+            while (listCriteria.Count > 0 && string.IsNullOrEmpty(listCriteria[listCriteria.Count - 1].ColumnName) && string.IsNullOrEmpty(listCriteria[listCriteria.Count - 1].EnteredValue))
+                listCriteria.RemoveAt(listCriteria.Count - 1);
             if (listCriteria.Count == 0)
             {
                 MessageBox.Show("Filter " + Resources.ColumnsNotSpecifiedErrorMessage);

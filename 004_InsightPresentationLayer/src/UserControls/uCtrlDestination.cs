@@ -208,7 +208,7 @@ namespace Insight.PresentationLayer.UserControls
                         // A list holding only the placeholder produces no columns, and no table is
                         // created.
                         if (sbCreateTableColumns != null && sbCreateTableColumns.Length > 0)
-                            objBLModelActions.CreateNewDestinationTable(destinationServerName, destinationDatabaseName, schema, destinationTableName, sbCreateTableColumns.ToString());
+                            objBLModelActions.CreateNewDestinationTable(destinationServerName, destinationDatabaseName, schema, destinationTableName, sbCreateTableColumns.ToString(), objDataConnection.IntegratedSecurity.StartsWith("User ID=") ? objDataConnection.IntegratedSecurity : null);
                     }
 
                     // Each property is written as PropertyID, EqualsCharacter, value, with

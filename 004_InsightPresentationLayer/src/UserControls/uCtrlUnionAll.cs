@@ -1483,6 +1483,8 @@ namespace Insight.PresentationLayer.UserControls
                                     iRows++;
                                 }
 
+                                metadata.Append("[;;]");
+                                iCount++;
                                 continue;
                             }
 
@@ -1501,6 +1503,8 @@ namespace Insight.PresentationLayer.UserControls
                                     i1++;
                                 }
 
+                                metadata.Append("[;;]");
+                                iCount++;
                                 continue;
                             }
 
