@@ -211,3 +211,7 @@ CREATE TABLE IF NOT EXISTS sln.ActionStatisticsDetail (
 	Value INT NULL,
 	KEY (StatisticsID)
 );
+
+-- The result-set connection "RSET" that the preview and log procedures read.
+INSERT IGNORE INTO sln.Connection (ConnectionName, ConnectionType, DataSource, InitialCatalog, AuthUsername, AuthPassword)
+	VALUES ('RSET', 'SQL Server', '127.0.0.1,11433', 'ResultSet', 'insight', 'insight');

@@ -22,7 +22,8 @@ namespace Insight.Tests
 			Assert.Equal("g", saved.ModelValue);
 			saved.IsDeleted = true;
 			bl.UpdateGlobalParameters(new List<TreeGridBaseData> { saved });
-			Assert.DoesNotContain(bl.GetGlobalParameters().Cast<SlnParam>(), x => x.Name == p.Name);
+			// The list is null once no global parameter is left.
+			Assert.DoesNotContain((bl.GetGlobalParameters() ?? new List<TreeGridBaseData>()).Cast<SlnParam>(), x => x.Name == p.Name);
 		}
 
 		[Fact]

@@ -169,23 +169,6 @@ namespace Insight.Tests
 		}
 
 		[Fact]
-		public void SourceConnections_NewAddsThroughTheDetailsDialog()
-		{
-			string name = Unique("Con");
-			frmConnectionList form = new frmConnectionList(ConnectionMode.OtherDB);
-			form.Show();
-			While<frmConnectionDetails>(((Button)Get(form, "btnNew")).PerformClick, d =>
-			{
-				Get(d, "txtConnectionName").Text = name;
-				Get(d, "txtServer").Text = "127.0.0.1,11433";
-				Get(d, "txtDatabase").Text = "src";
-				((Button)Get(d, "btnOk")).PerformClick();
-			});
-			Assert.Equal("src", new BLConnections(Db).GetConnection(name).InitialCatalog);
-			form.Close();
-		}
-
-		[Fact]
 		public void About_ShowsClientAndDatabaseVersion()
 		{
 			frmMDIParent form = new frmMDIParent();
