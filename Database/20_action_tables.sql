@@ -200,7 +200,7 @@ INSERT IGNORE INTO meta.ActionProperty (ActionPropertyID, ActionID, PropertyName
 	(208, 9, 'Source7', 'Source 7', NULL, '', 1, 0, 8), (209, 9, 'Source8', 'Source 8', NULL, '', 1, 0, 9),
 	(210, 9, 'Source9', 'Source 9', NULL, '', 1, 0, 10), (211, 9, 'Source10', 'Source 10', NULL, '', 1, 0, 11),
 	(212, 9, 'UnionAllColumn', 'Union All Columns', NULL, '', 0, 0, 12), (213, 9, 'ColumnName', 'Columns', NULL, '', 0, 1, 13);
--- The common properties; Union has no log settings and the destination does not archive.
+-- The common properties; Union has no log settings, and the destination neither archives nor keeps a log table.
 INSERT IGNORE INTO meta.ActionProperty (ActionPropertyID, ActionID, PropertyName, PropertyDisplayName, PropertyValuesList, PropertyDefaultValue, IsVisible, DisplayOrder, SettingName)
 	SELECT (a.ActionID - 1) * 25 + c.n, a.ActionID, c.nm, c.disp, c.lst, c.dflt, c.vis, c.n, c.setting
 	FROM meta.Action a JOIN (
@@ -210,7 +210,7 @@ INSERT IGNORE INTO meta.ActionProperty (ActionPropertyID, ActionID, PropertyName
 		UNION ALL SELECT 23, 'LogColumnMap', 'Log Column Map', NULL, '', 0, NULL
 		UNION ALL SELECT 24, 'LogTableName', 'Log Table Name', NULL, '', 0, NULL
 		UNION ALL SELECT 25, 'LogConnectionString', 'Log Connection String', NULL, '', 0, NULL) c
-	WHERE NOT (a.ActionID = 7 AND c.n IN (20, 21)) AND NOT (a.ActionID = 3 AND c.n = 21);
+	WHERE NOT (a.ActionID = 7 AND c.n IN (20, 21)) AND NOT (a.ActionID = 3 AND c.n BETWEEN 21 AND 24);
 
 -- TypeID groups; NullExp is the SSIS type. Parameter types come in ParamSortOrder (row 1 varchar).
 INSERT IGNORE INTO meta.DataType (ID, DataType, IsSupported, TypeID, NullExp, DataTypeType, IsParameterType, ParamSortOrder) VALUES

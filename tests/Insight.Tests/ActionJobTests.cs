@@ -268,17 +268,18 @@ namespace Insight.Tests
 			Assert.Equal("B", ((Insight.BusinessEntities.SlnModelAction)grid.GetNodeForRow(grid.CurrentRow).NodeData).ModelActionName);
 			host.Dispose();
 		}
-			// Model Destination: with a table chosen and nothing mapped, Save is refused. Its load
-		// tries the not yet chosen server and raises an error box, so it is built inside Message.
+		// Model Destination: with a table chosen and nothing mapped, Save is refused; then a new
+		// table is made from the source columns and the mapping is saved. Its load tries the not
+		// yet chosen server and raises an error box, so it is built inside Message.
 		[Fact]
-		public void Destination_NoMappedColumnRefused()
+		public void Destination_NoMappedColumnRefusedThenNewTableSaved()
 		{
 			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
 			{
 				db.Open();
 				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
 			}
-			string con = SolutionTests.Unique("Con");
+			string con = SolutionTests.Unique("Con"), table = SolutionTests.Unique("Out");
 			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
 			int m = NewModel();
 			Source(m, "A");
@@ -292,6 +293,15 @@ namespace Insight.Tests
 			foreach(DataGridViewRow row in ((DataGridView)DialogTests.Get(ctrl, "dgvColumns")).Rows)
 				row.Cells[1].Value = GlobalConstants.DefaultComboboxnNullText;
 			Assert.Equal("Map at least one column to the destination.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.Null(Change(ctrl, "DestinationTableName", GlobalConstants.CreateNewTable));
+			Assert.Null(Change(ctrl, "DestinationTableName", table));
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.Equal("CustId|CustId;Name|Name", Property(form.ModelActionID, "MappedColumns"));
+			using(SqlConnection db = new SqlConnection("Data Source=127.0.0.1,11433;Initial Catalog=actjob;User ID=insight;Password=insight;Encrypt=False;Pooling=False"))
+			{
+				db.Open();
+				Assert.Equal(0, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM " + table, db).ExecuteScalar()));
+			}
 			form.Dispose();
 		}
 	}
