@@ -54,9 +54,10 @@ CREATE OR REPLACE PROCEDURE sln.p_ModelAction_SyncSources(mID INT)
 	WHERE a.ModelID = mID
 	ON DUPLICATE KEY UPDATE PropertyValue = VALUES(PropertyValue) //
 
--- Deletes the actions listed in sln.tmp_Del with every row that depends on them.
+-- Deletes the actions listed in sln.tmp_Del with every row that depends on them; the steps left close up.
 CREATE OR REPLACE PROCEDURE sln.p_ModelAction_DeleteListed()
 BEGIN
+	CREATE OR REPLACE TEMPORARY TABLE sln.tmp_DelModels AS SELECT DISTINCT a.ModelID FROM sln.ModelAction a JOIN sln.tmp_Del d ON d.ID = a.ModelActionID;
 	DELETE x FROM sln.ModelActionProperty x JOIN sln.tmp_Del d ON d.ID = x.ModelActionID;
 	DELETE x FROM sln.ModelActionColumnInfo x JOIN sln.tmp_Del d ON d.ID = x.ModelActionID;
 	DELETE x FROM sln.ModelActionExpression x JOIN sln.tmp_Del d ON d.ID = x.ModelActionID;
@@ -64,7 +65,9 @@ BEGIN
 	DELETE x FROM sln.PreviewHierarchy x JOIN sln.tmp_Del d ON d.ID = x.ModelActionID;
 	DELETE x FROM sln.ModelActionHierarchy x JOIN sln.tmp_Del d ON d.ID IN (x.ChildModelActionID, x.ParentModelActionID);
 	DELETE x FROM sln.ModelAction x JOIN sln.tmp_Del d ON d.ID = x.ModelActionID;
-	DROP TEMPORARY TABLE sln.tmp_Del;
+	UPDATE sln.ModelAction a JOIN (SELECT x.ModelActionID, ROW_NUMBER() OVER (PARTITION BY x.ModelID ORDER BY x.ModelActionOrder, x.ModelActionID) n
+		FROM sln.ModelAction x JOIN sln.tmp_DelModels m ON m.ModelID = x.ModelID) o ON o.ModelActionID = a.ModelActionID SET a.ModelActionOrder = o.n;
+	DROP TEMPORARY TABLE sln.tmp_Del, sln.tmp_DelModels;
 END //
 
 -- ---------------------------------------------------------------- Actions

@@ -128,6 +128,7 @@ namespace Insight.Tests
 			bl.DeleteParentModelActionOnly(sort);
 			Assert.Equal(src, Parent(flt));
 			Assert.Equal(src.ToString(), Property(flt, "SourceName"));
+			Assert.Equal(new[] { "1", "2", "3" }, Names(ActionRows(m), "ModelActionOrder"));
 			Assert.True(bl.CanDeleteThisModelAction(dst));
 			bl.DeleteModelAction(dst);
 			bl.DeleteModelActionWithHierarchy(src);
