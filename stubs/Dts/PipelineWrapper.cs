@@ -536,6 +536,7 @@ namespace Microsoft.SqlServer.Dts.Pipeline.Wrapper
 				+ (mode == 1 ? pipe.Package.Variables[(string)props["OpenRowsetVariable"].Value].Value : props["OpenRowset"].Value) + " WHERE 1=0";
 			DbConnectionStringBuilder cs = new DbConnectionStringBuilder { ConnectionString = ((ConnectionManager)connections[0].ConnectionManager).ConnectionString };
 			cs.Remove("Provider");
+			cs.Remove("Auto Translate");
 			using (SqlConnection cn = new SqlConnection(cs.ConnectionString))
 			{
 				cn.Open();

@@ -16,7 +16,7 @@ namespace Insight.Tests
 	/// </summary>
 	public class EngineJobTests
 	{
-		const string Ole = "Data Source=127.0.0.1,11433;Initial Catalog={0};Provider=SQLNCLI.1;User ID=insight;Password=insight;Encrypt=False";
+		const string Ole = "Data Source=127.0.0.1,11433;Initial Catalog={0};Provider=SQLNCLI.1;User ID=insight;Password=insight;Encrypt=False;Auto Translate=False";
 		readonly BLModelActions bl = new BLModelActions(Db);
 		int sol, prj, mdl, sort;
 
