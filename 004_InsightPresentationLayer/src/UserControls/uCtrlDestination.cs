@@ -1566,14 +1566,8 @@ namespace Insight.PresentationLayer.UserControls
                     logConnectionString.Append(objDataConnection.InitialCatalog + GlobalConstants.Semicolon);
                     logConnectionString.Append(GlobalConstants.Provider + GlobalConstants.EqualsCharacter);
                     logConnectionString.Append(objDataConnection.Provider + GlobalConstants.Semicolon);
-                    // SQL logins carry their own credentials; Windows authentication stays for the others.
-                    if (objDataConnection.IntegratedSecurity.StartsWith("User ID="))
-                        logConnectionString.Append(objDataConnection.IntegratedSecurity + GlobalConstants.Semicolon);
-                    else
-                    {
-                    logConnectionString.Append(GlobalConstants.IntegratedSecurity + GlobalConstants.EqualsCharacter);
-                    logConnectionString.Append(GlobalConstants.IntegratedSecurityStringValue + GlobalConstants.Semicolon);
-                    }
+                    // Integrated Security=SSPI unless the connection has its own SQL login (see LoadProperties).
+                    logConnectionString.Append(objDataConnection.IntegratedSecurity + GlobalConstants.Semicolon);
                     logConnectionString.Append(GlobalConstants.AutoTranslate + GlobalConstants.EqualsCharacter + GlobalConstants.AutoTranslateStringValue);
 
                     logConnectionStringProperty.Value = logConnectionString.ToString();
