@@ -88,7 +88,6 @@ namespace Insight.PresentationLayer
             this.igvGlobalParameters.RootNode.Group = null;
             this.igvGlobalParameters.RootNode.IsGroupNode = false;
             this.igvGlobalParameters.RootNode.NodeData = null;
-            this.igvGlobalParameters.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.igvGlobalParameters.Size = new System.Drawing.Size(566, 354);
             this.igvGlobalParameters.TabIndex = 0;
             this.igvGlobalParameters.SelectionChanged += new System.EventHandler(this.igvGlobalParameters_SelectionChanged);

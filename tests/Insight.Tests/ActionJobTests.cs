@@ -11,6 +11,7 @@ using Insight.PresentationLayer;
 using Insight.PresentationLayer.Common;
 using Insight.PresentationLayer.CustomControls;
 using Insight.PresentationLayer.UserControls;
+using Insight.PresentationLayer.UserControls.TreeGridView;
 using Xunit;
 
 namespace Insight.Tests
@@ -256,18 +257,44 @@ namespace Insight.Tests
 			int m = NewModel(), a = Source(m, "A"), b = Source(m, "B");
 			BLGroups groups = new BLGroups(Db);
 			groups.UpdateGroupActionHierarchy(b, groups.AddGroup(m, "G", null, null));
-			CustomTabPage page = new CustomTabPage("Model", m, "M", null);
-			Form host = new Form();
-			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
-			tabs.TabPages.Add(page);
-			host.Controls.Add(tabs);
-			host.Show();
-			page.ListModelActions(m);
-			Insight.PresentationLayer.UserControls.TreeGridView.InsightGridView grid = (Insight.PresentationLayer.UserControls.TreeGridView.InsightGridView)DialogTests.Get(page, "treeGridViewActions");
+			CustomTabPage page;
+			Form host;
+			InsightGridView grid = ShowTab(m, out page, out host);
 			page.GetType().GetMethod("NavigationSubMenu_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { new MenuItem("(Source) B"), EventArgs.Empty });
 			Assert.Equal("B", ((Insight.BusinessEntities.SlnModelAction)grid.GetNodeForRow(grid.CurrentRow).NodeData).ModelActionName);
 			host.Dispose();
 		}
+
+		// The model's tab in a form, as the main form shows it; returns its action grid.
+		static InsightGridView ShowTab(int model, out CustomTabPage page, out Form host)
+		{
+			page = new CustomTabPage("Model", model, "M", null);
+			host = new Form();
+			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+			tabs.TabPages.Add(page);
+			host.Controls.Add(tabs);
+			host.Show();
+			page.ListModelActions(model);
+			return (InsightGridView)DialogTests.Get(page, "treeGridViewActions");
+		}
+
+		// A click on a cell selects that action's whole row, enables the tab's Edit, and edits no cell.
+		[Fact]
+		public void ModelTab_CellClickSelectsTheActionRow()
+		{
+			int m = NewModel();
+			Source(m, "A");
+			Source(m, "B");
+			CustomTabPage page;
+			Form host;
+			InsightGridView grid = ShowTab(m, out page, out host);
+			grid.CurrentCell = grid.Rows[1].Cells[2];
+			Assert.Equal(new[] { 1 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+			Assert.True(((ToolStripButton)page.GetType().GetField("tsbEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Enabled);
+			Assert.False(grid.BeginEdit(false));
+			host.Dispose();
+		}
+
 		// Model Destination: with a table chosen and nothing mapped, Save is refused; then a new
 		// table is made from the source columns and the mapping is saved. Its load tries the not
 		// yet chosen server and raises an error box, so it is built inside Message.

@@ -1700,6 +1700,7 @@ namespace Insight.PresentationLayer.CustomControls
                 this.treeGridViewActions.Dock = DockStyle.Fill;
                 // Cells are never edited in place; every change goes through a dialog.
                 this.treeGridViewActions.EditMode = DataGridViewEditMode.EditProgrammatically;
+                this.treeGridViewActions.ReadOnly = true;
                 this.treeGridViewActions.Location = new Point(1, 1);
                 this.treeGridViewActions.Name = "treeGridViewActions";
                 this.treeGridViewActions.TabIndex = 2;

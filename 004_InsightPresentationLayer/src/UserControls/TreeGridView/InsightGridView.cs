@@ -16,6 +16,7 @@ namespace Insight.PresentationLayer.UserControls.TreeGridView
         {
             rootNode = new InsightTreeGridNode();
             rootNode.grid = this;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
         }
 
         public InsightTreeGridNode RootNode
