@@ -55,7 +55,7 @@ INSERT IGNORE INTO meta.Setting VALUES
 	(4, 2, 'Log Statistics', 'Default Log,Default Don''t Log,Log,Don''t Log', 'Log', NULL, 'string', 1),
 	(5, 2, 'Log Results', 'Default Archive,Default Don''t Archive,Archive,Don''t Archive', 'Don''t Archive', NULL, 'string', 2),
 	(6, 3, 'Package Path', NULL, NULL, '/tmp/insight-packages', 'string', 1),
-	(7, 4, 'Preview Rows', NULL, '100', NULL, 'int', 1),
+	(7, 4, 'Preview Rows', '100,500,1000', '100', NULL, 'int', 1),
 	(8, 5, 'Step Number', NULL, NULL, NULL, 'int', 1),
 	(9, 5, 'Name', NULL, NULL, NULL, 'int', 2),
 	(10, 5, 'Description', NULL, NULL, NULL, 'int', 3),

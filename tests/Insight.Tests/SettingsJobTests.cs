@@ -131,6 +131,27 @@ namespace Insight.Tests
 			Assert.True(form.IsDisposed);
 		}
 
+		// Preview Rows offers its seeded values; entering its cell again shows the saved one.
+		[Fact]
+		public void GlobalSettings_PreviewRowsSavedValueShownOnEntry()
+		{
+			// Enters the cell, picks the value and saves; returns what the cell showed on entry.
+			Func<string, string> choose = value =>
+			{
+				frmGlobalSettings form = new frmGlobalSettings();
+				form.Show();
+				InsightGridView grid = (InsightGridView)Get(Get(form, "uCtrlSettingsAndParameters1"), "insightGridView1");
+				int row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Preview Rows".Equals(r.Cells[0].Value)).Index;
+				grid.CurrentCell = grid[10, row];
+				string shown = grid.EditingControl.Text;
+				Edit(grid, grid.Columns[10].Name, row, value);
+				Assert.Null(Click(form, form, "btnSave"));
+				return shown;
+			};
+			choose("1000");
+			Assert.Equal("1000", choose("100"));
+		}
+
 		[Fact]
 		public void ScenarioDirector_SavesScenarioWithParameter_DuplicateNameRefused()
 		{

@@ -230,9 +230,9 @@ namespace Insight.Tests
 			string old = rows.GlobalValue;
 			try
 			{
-				rows.GlobalValue = "250";
+				rows.GlobalValue = "500";
 				new BLGlobalSettings(Db).SaveGlobalSettings(new List<TreeGridBaseData> { rows });
-				Assert.Equal("250", Setting(null, null, null, PreviewRowsSetting).GlobalValue);
+				Assert.Equal("500", Setting(null, null, null, PreviewRowsSetting).GlobalValue);
 			}
 			finally
 			{

@@ -1139,6 +1139,12 @@ namespace Insight.PresentationLayer.UserControls
                                 insightGridView1.EndEdit();
                             }
                         }
+
+                        // Mono's combo editor opens on its list's first item; it is set to the
+                        // cell's value, so entering a cell does not change the setting.
+                        ComboBox combo = insightGridView1.EditingControl as ComboBox;
+                        if (combo != null)
+                            combo.Text = Convert.ToString(insightGridView1[e.ColumnIndex, e.RowIndex].Value);
                     }
                 }
             }
