@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
@@ -13,6 +12,7 @@ using Insight.PresentationLayer.CustomControls;
 using Insight.PresentationLayer.UserControls;
 using Insight.PresentationLayer.UserControls.TreeGridView;
 using Xunit;
+using static Insight.Tests.DialogTests;
 
 namespace Insight.Tests
 {
@@ -65,25 +65,6 @@ namespace Insight.Tests
 			return bl.GetModelActionProperties(null, action, null).Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["PropertyName"] == name)["PropertyValue"].ToString();
 		}
 
-		// Runs the action and returns the text of the message box it raised (closed at once), or null.
-		static string Message(Action action)
-		{
-			string text = null;
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate
-			{
-				foreach(Form f in new ArrayList(Application.OpenForms))
-					if(f.GetType().Name == "MessageBoxForm")
-					{
-						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-						f.Close();
-					}
-			};
-			timer.Start();
-			action();
-			timer.Dispose();
-			return text;
-		}
 
 		[Fact]
 		public void UnionAll_NeedsSecondSourceThenSavesBothParents()
@@ -265,11 +246,12 @@ namespace Insight.Tests
 			host.Dispose();
 		}
 
-		// The model's tab in a form, as the main form shows it; returns its action grid.
-		static InsightGridView ShowTab(int model, out CustomTabPage page, out Form host)
+		// The model's tab in a window of the program's size, as a model node opens it; returns its
+		// action grid.
+		internal static InsightGridView ShowTab(int model, out CustomTabPage page, out Form host)
 		{
 			page = new CustomTabPage("Model", model, "M", null);
-			host = new Form();
+			host = new Form { Width = 1000, Height = 700 };
 			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
 			tabs.TabPages.Add(page);
 			host.Controls.Add(tabs);

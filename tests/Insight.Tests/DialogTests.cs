@@ -24,9 +24,9 @@ namespace Insight.Tests
 			return (Control)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
-		// Shows the form, clicks the button (after validating the fields, as the mouse moving focus
-		// does) and returns the text of the message box it raised (closed at once), or null.
-		internal static string Click(Form form, Control owner, string button)
+		// Runs the action and returns the text of the last message box it raised (each closed at
+		// once), or null; every other open form is handed to other, when given, as it shows.
+		internal static string Message(Action action, Action<Form> other = null)
 		{
 			string text = null;
 			Timer timer = new Timer { Interval = 50 };
@@ -38,13 +38,25 @@ namespace Insight.Tests
 						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 						f.Close();
 					}
+					else if(other != null)
+						other(f);
 			};
 			timer.Start();
-			form.Show();
-			form.ValidateChildren();
-			((Button)Get(owner, button)).PerformClick();
+			action();
 			timer.Dispose();
 			return text;
+		}
+
+		// Shows the form, clicks the button (after validating the fields, as the mouse moving focus
+		// does) and returns the text of the message box it raised (closed at once), or null.
+		internal static string Click(Form form, Control owner, string button)
+		{
+			return Message(() =>
+			{
+				form.Show();
+				form.ValidateChildren();
+				((Button)Get(owner, button)).PerformClick();
+			});
 		}
 
 		[Fact]

@@ -75,42 +75,24 @@ namespace Insight.Tests
 		// Opens the model's tab as a model node does, in a window of the program's size.
 		CustomTabPage ModelTab()
 		{
-			CustomTabPage page = new CustomTabPage("Model", mdl, "M", null);
-			page.ListModelActions(mdl);
-			Form form = new Form { Width = 1000, Height = 700 };
-			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
-			tabs.TabPages.Add(page);
-			form.Controls.Add(tabs);
-			form.Show();
+			CustomTabPage page;
+			Form host;
+			ActionJobTests.ShowTab(mdl, out page, out host);
 			return page;
 		}
 
 		// Runs a step of the model tab, answers its Save dialog with path and returns the text of the message box it raised (closed at once).
 		static string Run(Action step, string path = null)
 		{
-			string text = null;
-			Timer guard = new Timer { Interval = 50 };
-			guard.Tick += delegate
+			return DialogTests.Message(step, f =>
 			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+				ComboBox name = Descendants(f).OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".dtsx"));
+				if (name != null)
 				{
-					ComboBox name = Descendants(f).OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".dtsx"));
-					if (name != null)
-					{
-						name.Text = path;
-						Descendants(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-					}
-					else if (f.GetType().Name == "MessageBoxForm")
-					{
-						text = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
-						f.Close();
-					}
+					name.Text = path;
+					Descendants(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
 				}
-			};
-			guard.Start();
-			step();
-			guard.Dispose();
-			return text;
+			});
 		}
 
 		static IEnumerable<Control> Descendants(Control c)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -26,30 +25,18 @@ namespace Insight.Tests
 		// box it raises is closed too); returns the text of the last message box, or null.
 		static string While<T>(Action action, Action<T> fill = null) where T : Form
 		{
-			string text = null;
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate
+			return Message(action, f =>
 			{
-				foreach(Form f in new ArrayList(Application.OpenForms))
-					if(f.GetType().Name == "MessageBoxForm")
-					{
-						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				if(f is T && f.Visible && fill != null)
+				{
+					Action<T> once = fill;
+					fill = null;
+					f.ValidateChildren();
+					once((T)f);
+					if(f.Visible)
 						f.Close();
-					}
-					else if(f is T && f.Visible && fill != null)
-					{
-						Action<T> once = fill;
-						fill = null;
-						f.ValidateChildren();
-						once((T)f);
-						if(f.Visible)
-							f.Close();
-					}
-			};
-			timer.Start();
-			action();
-			timer.Dispose();
-			return text;
+				}
+			});
 		}
 
 		// Types into a grid cell and leaves it, as the user does.
