@@ -1365,6 +1365,7 @@ namespace Insight.PresentationLayer
                 solnTree.Nodes.Add(rootNode);
 
                 solnTree.LoadTree(dsSolutions, solutionContextMenuStrip, rootNode, 0, 0);
+                solnTree.SelectedNode = rootNode;
             }
             catch (Exception ex)
             {

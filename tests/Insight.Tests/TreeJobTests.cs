@@ -61,6 +61,8 @@ namespace Insight.Tests
 			SolutionTreeView tree = (SolutionTreeView)DialogTests.Get(form, "solnTree");
 			SolutionTreeNode root = (SolutionTreeNode)tree.Nodes[0];
 			Assert.Equal("Root", root.Text);
+			// Selected with no click, as New Solution and Refresh read the selection.
+			Assert.Same(root, tree.SelectedNode);
 			SolutionTreeNode solution = Find(root.Nodes, sol);
 			Assert.Equal(new BLSolutions(Db).GetSelectedSolution(sol).SolutionName, solution.Text);
 			solution.Expand();
