@@ -60,6 +60,19 @@ namespace Insight.Tests
 
 		static int NewModel() { return SolutionTests.NewModel(SolutionTests.NewProject(SolutionTests.NewSolution())); }
 
+		// A new connection to the database actjob, which holds the table Cust (CustId, Name); returns its name.
+		static string NewActjobConnection()
+		{
+			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
+			{
+				db.Open();
+				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
+			}
+			string con = SolutionTests.Unique("Con");
+			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
+			return con;
+		}
+
 		string Property(int action, string name)
 		{
 			return bl.GetModelActionProperties(null, action, null).Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["PropertyName"] == name)["PropertyValue"].ToString();
@@ -86,13 +99,7 @@ namespace Insight.Tests
 		[Fact]
 		public void GetSource_BlankConnectionRefusedThenSavesTheTableColumns()
 		{
-			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
-			{
-				db.Open();
-				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
-			}
-			string con = SolutionTests.Unique("Con");
-			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
+			string con = NewActjobConnection();
 			frmModelActionEdit form = Open(NewModel(), ActionType.GetSource, null);
 			Control ctrl = DialogTests.Get(form, "objCtrlGetSrc");
 			Assert.Equal("Connection Name cannot be blank.", DialogTests.Click(form, ctrl, "btnSaveModel"));
@@ -283,13 +290,7 @@ namespace Insight.Tests
 		[Fact]
 		public void Destination_NoMappedColumnRefusedThenNewTableSaved()
 		{
-			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
-			{
-				db.Open();
-				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
-			}
-			string con = SolutionTests.Unique("Con"), table = SolutionTests.Unique("Out");
-			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
+			string con = NewActjobConnection(), table = SolutionTests.Unique("Out");
 			int m = NewModel();
 			Source(m, "A");
 			frmModelActionEdit form = null;
