@@ -171,7 +171,7 @@ namespace Insight.DataAccessLayer
             objParameter.Value = iModelID;
             dataAccessHelper.AddParameter(objParameter);
             DataSet ds = dataAccessHelper.ExecuteDataSet(SlnModelGet, CommandType.StoredProcedure);
-            if (ds != null && ds.Tables.Count > 0)
+            if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 // Only the first row is read. The procedure is expected to return exactly one
                 // model for the ID.
@@ -192,7 +192,7 @@ namespace Insight.DataAccessLayer
 
             }
 
-            // Null means the procedure returned no result table.
+            // Null means the procedure returned no result table or no row.
             return null;
         }
 
@@ -707,9 +707,10 @@ namespace Insight.DataAccessLayer
             }
             catch (Exception)
             {
-                // Any failure rolls back every change made in this call. The method returns void
-                // and does not rethrow, so callers cannot tell that the save failed.
+                // Any failure rolls back every change made in this call and is passed on, so
+                // callers know that the save failed.
                 this.dataAccessHelper.RollbackTransaction();
+                throw;
             }
 
         }
