@@ -872,9 +872,10 @@ namespace Insight.DataAccessLayer
             }
             catch (Exception ex)
             {
-                // After rollback the method returns normally. Callers get no sign of whether the
-                // update was stored.
+                // After rollback the exception is passed on, so callers know the update was not
+                // stored.
                 dataAccessHelper.RollbackTransaction();
+                throw;
             }
 
         }
