@@ -446,7 +446,7 @@ namespace Insight.DataAccessLayer
 
         /// <summary>
         /// Saves a solution's header, parameters and settings in one transaction. Any exception
-        /// rolls everything back and is swallowed, so the caller cannot tell success from failure.
+        /// rolls everything back and is rethrown to the caller.
         /// </summary>
         public void UpdateSolution(SlnSolution slnSolution, List<TreeGridBaseData> lstParameter, List<TreeGridBaseData> slnSettingList)
         {
@@ -626,10 +626,10 @@ namespace Insight.DataAccessLayer
             }
             catch (Exception)
             {
-                // The rollback runs and the error is dropped, so nothing reports that the save
+                // The rollback runs and the error is passed on, so the caller learns that the save
                 // failed.
                 dataAccessHelper.RollbackTransaction();
-
+                throw;
             }
 
         }
