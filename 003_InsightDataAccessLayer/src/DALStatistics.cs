@@ -153,10 +153,12 @@ namespace Insight.DataAccessLayer
             catch (SqlException) 
             {
                 dataAccessHelper.RollbackTransaction();
+                throw;
             }
             catch (Exception)
             {
                 dataAccessHelper.RollbackTransaction();
+                throw;
             }
         }
 		#endregion
