@@ -18,6 +18,7 @@ namespace Insight.PresentationLayer.CustomControls
             this.Category = strCategory;
             this.frmMDIParentRef = frmParentRef;
             this.Name = "Project 1";
+            this.Selected += CustomTabControl_Selected;
         }
 
         public CustomTabControl(string strCategory, string strHeader, frmMDIParent frmParentRef)
@@ -26,9 +27,8 @@ namespace Insight.PresentationLayer.CustomControls
             this.Category = strCategory;
             this.Name = strHeader;
             this.frmMDIParentRef = frmParentRef;
-            // Only this constructor subscribes to Selected, so a control built with the
-            // two-argument constructor never refreshes the parent's action list when a tab is
-            // selected.
+            // Both constructors subscribe to Selected, so the parent's action list is refreshed
+            // when a tab is selected.
             this.Selected += CustomTabControl_Selected;
             
         }
