@@ -2253,7 +2253,7 @@ namespace Insight.PresentationLayer.CustomControls
                                 // Its name becomes the new action's source unless that row is a
                                 // Model Destination.
                                 strSourceName = treeGridViewActions[0,rowCount - 1].Value.ToString() ;
-                                if (treeGridViewActions["ActionTypeColumn", rowCount - 1].Value.ToString() == "Model Destination")
+                                if (treeGridViewActions.GetNodeForRow(rowCount - 1).IsGroupNode || treeGridViewActions["ActionTypeColumn", rowCount - 1].Value.ToString() == "Model Destination")
                                     strSourceName = string.Empty;
 
                                 actionID = SelectandShowActionPopup(strActionName, EditModes.Add, ID, 0, strSourceName);
@@ -2264,7 +2264,7 @@ namespace Insight.PresentationLayer.CustomControls
                             strSourceName = string.Empty;
                             if (!nodeClickedOn.IsGroupNode)
                                 strSourceName = nodeClickedOn.Cells[0].Value.ToString();
-                            if (treeGridViewActions["ActionTypeColumn", rowIndexOfItemUnderMouseToDrop].Value.ToString() == "Model Destination")
+                            if (nodeClickedOn.IsGroupNode || treeGridViewActions["ActionTypeColumn", rowIndexOfItemUnderMouseToDrop].Value.ToString() == "Model Destination")
                                 strSourceName = string.Empty;
                             actionID = SelectandShowActionPopup(strActionName, EditModes.Add, ID, 0, strSourceName);
                         }
