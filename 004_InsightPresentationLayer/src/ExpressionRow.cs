@@ -157,8 +157,16 @@ namespace Insight.PresentationLayer
                             cmbPrm1Value.DataSource = lstDatePartConst;
                             cmbPrm1Value.DropDownStyle = ComboBoxStyle.DropDownList;
                             // The first DatePart constant is stored as the default before any user
-                            // choice.
-                            lstFuncInfo[iCnt].InputVal = lstDatePartConst[0];
+                            // choice. A value read back from a saved expression keeps its choice,
+                            // without the quotes it was saved in.
+                            if (lstFuncInfo[iCnt].InputVal == null)
+                            {
+                                lstFuncInfo[iCnt].InputVal = lstDatePartConst[0];
+                            }
+                            else
+                            {
+                                lstFuncInfo[iCnt].InputVal = lstFuncInfo[iCnt].InputVal.Trim('"');
+                            }
                         }
                         else if (lstFuncInfo[iCnt].Param == "TypeColumns")
                         {
