@@ -1965,7 +1965,8 @@ namespace Insight.PresentationLayer.UserControls
                     objSelectedColumn.ColumnName = row.Cells[0].Value.ToString();
                     this.lstTableViewColumns.Add(objSelectedColumn);
                     lstColumnNames.Items.Add(objSelectedColumn);
-                    SlnModelActionColumnInfo columnInfo = this.selectedColumnsList.Find(info => info.ColumnName.Trim().CompareTo(objSelectedColumn.ColumnName.Trim()) == 0);
+                    SlnModelActionColumnInfo sourceColumnInfo = this.sourceColumnsList.Find(info => info.AliasName.Trim().CompareTo(objSelectedColumn.ColumnName.Trim()) == 0);
+                    SlnModelActionColumnInfo columnInfo = this.selectedColumnsList.Find(info => sourceColumnInfo != null && info.ColumnName.Trim().CompareTo(sourceColumnInfo.ColumnName.Trim()) == 0);
                     this.selectedColumnsList.Remove(columnInfo);
                     dgvSelectedColumns.Rows.Remove(row);
                     
