@@ -647,13 +647,12 @@ namespace Insight.PresentationLayer.UserControls
                 }
                 this.btnDelete.Enabled = false;
                 this.btnAdd.Enabled = false;
-                // The separator is split as a set of single characters, '[', '#' and ']', not as
-                // the four-character token. RemoveEmptyEntries drops the empty pieces between
-                // neighbouring separator characters, so a trailing separator adds no record.
+                // The separator is split as the four-character token. RemoveEmptyEntries drops
+                // the empty piece after a trailing separator, so it adds no record.
                 // Example:
                 // "False|False|Id|Id|int|||||[##]True|True|Code|Code|varchar|100||||X[##]" gives
                 // two records.
-                string[] strArr = strExp.Split("[##]".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] strArr = strExp.Split(new string[] { "[##]" }, StringSplitOptions.RemoveEmptyEntries);
                 int iRow = 0;
                 bool bFirstMetaRow = false;
                 bool bFirstUserAdded = false;
@@ -1246,6 +1245,7 @@ namespace Insight.PresentationLayer.UserControls
                                 // already listed; only the rest are appended. Example: lstColumns
                                 // holds 3 entries and the grid has 5 rows, so rows 3 and 4 are
                                 // appended. lstColumns itself grows here.
+                                this.lstColumns.RemoveAll(delegate(string s) { return s == string.Empty; });
                                 for (int i = this.lstColumns.Count; i < this.deriveFieldCols.Count; i++)
                                 {
                                     if (this.deriveFieldCols[i] != null)
