@@ -1051,10 +1051,11 @@ namespace Insight.PresentationLayer.UserControls
                                                                 // DateTime.Parse runs before anything is appended
                                                                 // for this value. If it throws FormatException, the
                                                                 // handler below appends only the raw text, with no
-                                                                // partial output. Both parsing and the ToString()
-                                                                // below use the current culture. For example,
+                                                                // partial output. Parsing uses the current culture,
+                                                                // and the text below is written in the invariant
+                                                                // yyyy-MM-dd HH:mm:ss form. For example,
                                                                 // "2020-01-31" is emitted as
-                                                                // (DT_DBTIMESTAMP)("<culture date text>").
+                                                                // (DT_DBTIMESTAMP)("2020-01-31 00:00:00").
                                                                 dtDate = DateTime.Parse(criterion.EnteredValue.Trim());
                                                             }
                                                             if (criterion.EnteredValue.Trim().StartsWith("@"))
@@ -1063,7 +1064,7 @@ namespace Insight.PresentationLayer.UserControls
                                                             }
                                                             else
                                                             {
-                                                                sbPropertyValue.Append("(DT_DBTIMESTAMP)(\"" + dtDate.ToString() + "\")");
+                                                                sbPropertyValue.Append("(DT_DBTIMESTAMP)(\"" + dtDate.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\")");
                                                             }
                                                         }
                                                         else
