@@ -615,12 +615,17 @@ namespace Insight.PresentationLayer.UserControls
                     if (igvNode != null && !igvNode.IsGroupNode && igvNode.NodeData != null)
                     {
                         SlnParam param = igvNode.NodeData as SlnParam;
-                        // The list entry is matched by ID, so grid edits reach lstParameter, the
-                        // list frmParameter receives through CopyParameterList.
+                        // The list entry is matched by ID, or by name for an unsaved parameter, so
+                        // grid edits reach lstParameter, the list frmParameter receives through
+                        // CopyParameterList.
                         SlnParam paramToReplace = lstParameter.Find(delegate(TreeGridBaseData slnData)
                         {
                             SlnParam actualParam= slnData as SlnParam;
-                            return actualParam.ID.CompareTo(param.ID) == 0;
+                            if (param.ID > 0)
+                            {
+                                return actualParam.ID.CompareTo(param.ID) == 0;
+                            }
+                            return actualParam.ID == 0 && actualParam.Name.CompareTo(param.Name) == 0;
                         }) as SlnParam;
                         
                         //When Inherited Checkbox Is Modified
@@ -993,7 +998,7 @@ namespace Insight.PresentationLayer.UserControls
                             // With no stored model detail, the cell shows TwoPartValue.
                             if (string.IsNullOrEmpty(model.ModelTwoPart))
                             {
-                                row.Cells[3].Value = model.TwoPartValue.ToString();
+                                row.Cells[3].Value = model.TwoPartValue;
                             }
 
                             // A setting with a TwoPartValue and no ValueList is edited only
@@ -1023,7 +1028,7 @@ namespace Insight.PresentationLayer.UserControls
 
                             if (string.IsNullOrEmpty(model.ProjectTwoPart))
                             {
-                                row.Cells[6].Value = model.TwoPartValue.ToString();
+                                row.Cells[6].Value = model.TwoPartValue;
                             }
 
                             if (!string.IsNullOrEmpty(model.TwoPartValue) && string.IsNullOrEmpty(model.ValueList))
@@ -1048,7 +1053,7 @@ namespace Insight.PresentationLayer.UserControls
 
                             if (string.IsNullOrEmpty(model.SolutionTwoPart))
                             {
-                                row.Cells[9].Value = model.TwoPartValue.ToString();
+                                row.Cells[9].Value = model.TwoPartValue;
                             }
 
                             if (!string.IsNullOrEmpty(model.TwoPartValue) && string.IsNullOrEmpty(model.ValueList))
@@ -1529,10 +1534,10 @@ namespace Insight.PresentationLayer.UserControls
                 }
                 
                 //In Edit Mode, Get Stored Values
-                if (this.EditMode == EditModes.Update)
+                if (this.EditMode == EditModes.Update && !this.isViewExpanded)
                 {
-                    // Only update mode reads stored parameters. In add mode lstParameter keeps
-                    // whatever was added so far.
+                    // Only update mode reads stored parameters, and not on a collapse. In add mode
+                    // lstParameter keeps whatever was added so far.
                     switch (this.Level)
                     {
                         case ParamLevel.Model:
@@ -1675,8 +1680,8 @@ namespace Insight.PresentationLayer.UserControls
                             foreach (SlnSetting setting in this.TreeGridBaseDataList)
                             {
                                 // In update mode at global level, both connection settings are set
-                                // to the first connection name, whatever GlobalValue was loaded.
-                                if (setting.Name == "Archive Connection String" || setting.Name == "Single Connection String")
+                                // to the first connection name when no GlobalValue was loaded.
+                                if ((setting.Name == "Archive Connection String" || setting.Name == "Single Connection String") && string.IsNullOrEmpty(setting.GlobalValue))
                                 {
                                     DataSet ds = this.blConnections.GetConnectionNames();
 
