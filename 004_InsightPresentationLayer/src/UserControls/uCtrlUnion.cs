@@ -1108,24 +1108,24 @@ namespace Insight.PresentationLayer.UserControls
                 if (propertyName.Trim().Equals("SourceRight"))
                 {
                     isDirty = true;
+                    bool leftSourceSelected = false;
+                    if (property != null && property.Value != null && property.Value.ToString().Trim() != string.Empty)
+                    {
+                        if (e.ChangedItem.Value.ToString().Trim() == property.Value.ToString().Trim())
+                        {
+                            MessageBox.Show(Properties.Resources.SourceLeftAndRightSame,
+                                Properties.Resources.InsightMessageCaption, MessageBoxButtons.OK,
+                                MessageBoxIcon.Error);
+                            property1.Value = e.OldValue;
+                            return;
+                        }
+                        leftSourceSelected = true;
+                    }
                     rightParentModelActionId = this.GetParentModelActionID(e.ChangedItem.Value.ToString().Trim(),
                         property1);
                     if (rightParentModelActionId >= 0)
                     {
                         this.sourceColumnsListRight = this.objBLModelActionColumnInfo.GetModelActionColumnInfo(rightParentModelActionId);
-                        bool leftSourceSelected = false;
-                        if (property != null && property.Value != null && property.Value.ToString().Trim() != string.Empty)
-                        {
-                            if (e.ChangedItem.Value.ToString().Trim() == property.Value.ToString().Trim())
-                            {
-                                MessageBox.Show(Properties.Resources.SourceLeftAndRightSame,
-                                    Properties.Resources.InsightMessageCaption, MessageBoxButtons.OK,
-                                    MessageBoxIcon.Error);
-                                property1.Value = e.OldValue;
-                                return;
-                            }
-                            leftSourceSelected = true;
-                        }
 
                         this.GetActionType(rightParentModelActionId);
 
@@ -1397,19 +1397,29 @@ namespace Insight.PresentationLayer.UserControls
                             else if (property.Name == "SortLeft")
                             {
                                 // The sort columns are taken from the first grid row only.
-                                string[] leftColumnName;
-                                leftColumnName = gridViewRow.Cells[0].Value.ToString().Trim().Split('.');
-                                SlnModelActionColumnInfo columnInfo = sourceColumnsListLeft.Find
-                                    (info => info.AliasName.Trim().CompareTo(leftColumnName[1].Trim()) == 0);
-                                metaData.Append(columnInfo.ColumnName.Trim());
+                                if (gridViewRow.Cells[0].Value.ToString().Trim().Equals("<NULL>"))
+                                    metaData.Append("<NULL>");
+                                else
+                                {
+                                    string[] leftColumnName;
+                                    leftColumnName = gridViewRow.Cells[0].Value.ToString().Trim().Split('.');
+                                    SlnModelActionColumnInfo columnInfo = sourceColumnsListLeft.Find
+                                        (info => info.AliasName.Trim().CompareTo(leftColumnName[1].Trim()) == 0);
+                                    metaData.Append(columnInfo.ColumnName.Trim());
+                                }
                             }
                             else if (property.Name == "SortRight")
                             {
-                                string[] rightColumnName;
-                                rightColumnName = gridViewRow.Cells[1].Value.ToString().Trim().Split('.');
-                                SlnModelActionColumnInfo columnInfo = sourceColumnsListRight.Find
-                                    (info => info.AliasName.Trim().CompareTo(rightColumnName[1].Trim()) == 0);
-                                metaData.Append(columnInfo.ColumnName.Trim());
+                                if (gridViewRow.Cells[1].Value.ToString().Trim().Equals("<NULL>"))
+                                    metaData.Append("<NULL>");
+                                else
+                                {
+                                    string[] rightColumnName;
+                                    rightColumnName = gridViewRow.Cells[1].Value.ToString().Trim().Split('.');
+                                    SlnModelActionColumnInfo columnInfo = sourceColumnsListRight.Find
+                                        (info => info.AliasName.Trim().CompareTo(rightColumnName[1].Trim()) == 0);
+                                    metaData.Append(columnInfo.ColumnName.Trim());
+                                }
                             }
                             else if (property.Name == "LogTableScript")
                             {
