@@ -27,7 +27,7 @@ namespace Insight.PresentationLayer.Validations
             // Underscores are accepted only when a letter or digit follows, so "ab_c" matches and
             // "ab_" does not. Letters, digits, whitespace and parentheses are allowed, and an
             // empty string fails.
-            Regex objAlphaNumericPattern = new System.Text.RegularExpressions.Regex("^[a-zA-Z0-9\\s()]+(([_][a-zA-Z0-9])?[a-zA-Z0-9]*)*$");
+            Regex objAlphaNumericPattern = new System.Text.RegularExpressions.Regex("^[a-zA-Z0-9\\s()]+([_][a-zA-Z0-9]+)*$");
             return objAlphaNumericPattern.IsMatch(strToCheck);
         }
 
