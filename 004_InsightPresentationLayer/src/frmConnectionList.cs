@@ -447,9 +447,9 @@ namespace Insight.PresentationLayer
                     bool iSuccess = false;                    
                     if (Mode == ConnectionMode.InsightDB)
                     {
-                        // This reads the configuration the running process loaded, not objConfig.
-                        // After Select Database it still names the old default until restart.
-                        string strDefConnectionName = ConfigurationManager.AppSettings["DefaultConnection"];
+                        // This reads the open config file through objConfig, so it already names
+                        // the default chosen by Select Database.
+                        string strDefConnectionName = objConfig.AppSettings.Settings["DefaultConnection"].Value;
                         strDefConnectionName = strDefConnectionName.Trim();
                         if (strDefConnectionName == objConnection.ConnectionName)
                         {
@@ -474,6 +474,8 @@ namespace Insight.PresentationLayer
                     if (iSuccess)
                     {
                         lstConnections.Remove(objConnection);
+                        if (iSelectedIndex < iDefaultConnectionIndex)
+                            iDefaultConnectionIndex--;
                         dgvConnectionList.Refresh();
                     }
                 }
@@ -519,15 +521,17 @@ namespace Insight.PresentationLayer
                     if (!objfrmConnectionDetails.IsCancelled && objfrmConnectionDetails.IsDirty)
                     {
                         objConnection = objfrmConnectionDetails.Connection;
+                        bool bSuccess = false;
                         if (Mode == ConnectionMode.InsightDB)
                         {
-                            UpdateInsightDBConnection(strOldName,objConnection);
+                            bSuccess = UpdateInsightDBConnection(strOldName,objConnection);
                         }
                         else if (Mode == ConnectionMode.OtherDB)
                         {
-                            UpdateConnection(objConnection);
+                            bSuccess = UpdateConnection(objConnection);
                         }                        
-                        lstConnections[iSelectedIndex] = objfrmConnectionDetails.Connection;
+                        if (bSuccess)
+                            lstConnections[iSelectedIndex] = objfrmConnectionDetails.Connection;
                     }
                 }
             }
