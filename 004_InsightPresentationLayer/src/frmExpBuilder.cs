@@ -295,7 +295,7 @@ namespace Insight.PresentationLayer
                 if (lstFnInfo[0].FuncName == "CONVERT" && arrParam.Length > 0)
                 {
                     List<string> lstrDataTypes = new List<string>(this.dicDataTypes.Values);
-                    int iFound = lstrDataTypes.BinarySearch(arrParam[0]);
+                    int iFound = lstrDataTypes.IndexOf(arrParam[0]);
                     if (iFound >= 0)
                     {
                         // The first input is shown as the column's own type, not the DT_ name
