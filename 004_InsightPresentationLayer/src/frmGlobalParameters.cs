@@ -148,9 +148,6 @@ namespace Insight.PresentationLayer
 
                         parentNode.Nodes.RemoveAt(igvNode.Index);
                         parentNode.Nodes.ReCreateIndex();
-
-                        igvGlobalParameters.AddNodeToGrid(form.SelectedParam);
-                        return;
                     }
                     else
                     {
@@ -181,6 +178,12 @@ namespace Insight.PresentationLayer
                         value.ParameterType = form.SelectedParam.ParameterType;
                         value.TypeId = form.SelectedParam.TypeId;
                         value.ModelValue = form.SelectedParam.ModelValue;
+                        value.GroupID = form.SelectedParam.GroupID;
+                    }
+
+                    if (form.OldParam.TypeId != form.SelectedParam.TypeId)
+                    {
+                        igvGlobalParameters.AddNodeToGrid(value ?? form.SelectedParam);
                     }
                 }
             }
