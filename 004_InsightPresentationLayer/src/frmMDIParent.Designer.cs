@@ -2079,7 +2079,7 @@ namespace Insight.PresentationLayer
                 if (MessageBox.Show(Properties.Resources.ModelDeleteConfirmation, Properties.Resources.InsightMessageCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     TabPage ctrlSoutionTab = this.solutionTabControl.TabPages[solutionName + "_" + selecetdParentNode.Text];
-                    CustomTabControl ctrlProTab = ctrlSoutionTab.Controls[selecetdParentNode.Text] as CustomTabControl;
+                    CustomTabControl ctrlProTab = ctrlSoutionTab != null ? ctrlSoutionTab.Controls[selecetdParentNode.Text] as CustomTabControl : null;
                     CustomTabPage ctrlModelTab = null;
 
                     if (ctrlProTab == null)
