@@ -234,9 +234,9 @@ namespace Insight.PresentationLayer
             {
                 if (e.KeyCode == Keys.Escape)
                 {
-                    // Unlike CancelModel, Escape only checks the form's own dirty flag, not the
-                    // model's or the control's.
-                    if (this.isDirty)
+                    // Like CancelModel, Escape checks the form's, the model's and the control's
+                    // dirty flags.
+                    if (this.isDirty || this.selectedModel.IsDirty || this.uCtrlSettingsAndParameters1.IsDirty)
                     {
                         System.Windows.Forms.DialogResult result = MessageBox.Show(Insight.PresentationLayer.Properties.Resources.FormCloseConfirmation, Insight.PresentationLayer.Properties.Resources.InsightMessageCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 
