@@ -441,6 +441,7 @@ namespace Insight.PresentationLayer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, Properties.Resources.InsightMessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
 
             return true;
