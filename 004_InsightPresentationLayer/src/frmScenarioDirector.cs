@@ -1162,7 +1162,7 @@ namespace Insight.PresentationLayer
                                     }
                                     if (row["ParamValue"] != null && paramName != string.Empty && row["ParamValue"].ToString() != string.Empty)
                                     {
-                                        // Only the first row of a scenario looks for a
+                                        // Each row of a scenario looks for a
                                         // model-qualified column. Its value goes to "Model.Param"
                                         // when that column exists, and to the plain name
                                         // otherwise.
@@ -1185,6 +1185,9 @@ namespace Insight.PresentationLayer
                                     if (row["Name"] != null)
                                     {
                                         paramName = row["Name"].ToString();
+                                        string strParamName = currRow["ModelName"].ToString() + "." + paramName;
+                                        if (lstParamsColumnList.Find(delegate(SlnParam prm) { return (prm.Name.CompareTo(strParamName) == 0); }) != null)
+                                            paramName = strParamName;
 
                                         if (row["ParamValue"] != null)
                                         {
