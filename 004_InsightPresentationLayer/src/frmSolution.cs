@@ -161,7 +161,7 @@ namespace Insight.PresentationLayer
             {
                 if (e.KeyCode == Keys.Escape)
                 {
-                    if (isDirty)
+                    if (isDirty || selectedSolution.IsDirty || uCtrlSettingsAndParameters1.IsDirty)
                     {
                         DialogResult response = MessageBox.Show(Properties.Resources.FormCloseConfirmation, Properties.Resources.InsightMessageCaption,
                             MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
@@ -286,10 +286,10 @@ namespace Insight.PresentationLayer
                     // AddSolution returns the new id. A value of 0 or less is treated as a failed
                     // create below.
                     selectedSolution.SolutionID = blSolutions.AddSolution(selectedSolution, uCtrlSettingsAndParameters1.ListParameter, uCtrlSettingsAndParameters1.TreeGridBaseDataList);
-                    uCtrlSettingsAndParameters1.SlnModelActionGroupList.Clear();
-                    uCtrlSettingsAndParameters1.TreeGridBaseDataList.Clear();
                     if (selectedSolution.SolutionID > 0)
                     {
+                        uCtrlSettingsAndParameters1.SlnModelActionGroupList.Clear();
+                        uCtrlSettingsAndParameters1.TreeGridBaseDataList.Clear();
                         IsValid = true;
                     }
                     else
