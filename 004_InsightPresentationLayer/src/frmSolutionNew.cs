@@ -34,6 +34,9 @@ namespace Insight.PresentationLayer
             try
             {
                 InitializeComponent();
+                // CancelButton made btnCancel's DialogResult Cancel, which would close the modal
+                // form even when CancelSolution keeps it open.
+                this.btnCancel.DialogResult = DialogResult.None;
 
                 this.txtSolutionName.DataBindings.Add("Text", this, "SelectedSolution.SolutionName");
                 this.txtSolutionDescription.DataBindings.Add("Text", this, "SelectedSolution.SolutionDescription");
