@@ -154,6 +154,11 @@ namespace Microsoft.SqlServer.Dts.Pipeline.Wrapper
 	{
 		string Name { get; }
 		int ID { get; }
+		int LineageID { get; }
+		DataType DataType { get; }
+		int Length { get; }
+		int Precision { get; }
+		int Scale { get; }
 		int CodePage { get; }
 		int ExternalMetadataColumnID { get; set; }
 		IDTSCustomPropertyCollection90 CustomPropertyCollection { get; }
@@ -306,7 +311,9 @@ namespace Microsoft.SqlServer.Dts.Pipeline.Wrapper
 	class Column : IDTSOutputColumn90, IDTSInputColumn90, IDTSVirtualInputColumn90, IDTSExternalMetadataColumn90
 	{
 		internal readonly Props Props = new Props();
-		internal int Length, Precision, Scale;
+		public int Length { get; set; }
+		public int Precision { get; set; }
+		public int Scale { get; set; }
 		internal DTSUsageType UsageType;
 		public string Name { get; set; }
 		public int ID { get; set; }

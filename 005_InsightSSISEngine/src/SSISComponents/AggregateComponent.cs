@@ -215,18 +215,21 @@ namespace Insight.SSISEngine.SSISComponents
 
                     IDTSOutputColumn90 outputColumn = ((IDTSDesigntimeComponent90)aggregateComponentWrapper).InsertOutputColumnAt(aggregateOutput.ID, outputColumnCount, inputColumn.Name, "OutputColumn1");
 
-                    // A non-group-by column takes its type from GetAggregateDataType with code
-                    // page 0. A group-by column ending in "Date" becomes a timestamp. A group-by
-                    // column with code page 0 becomes DT_UI1. Any other group-by column becomes
-                    // DT_STR with the source code page.
-                    if (columns[inputColumn.Name] != 0)
+                    // A Min or Max column keeps the source column's type. Any other non-group-by
+                    // column takes its type from GetAggregateDataType with code page 0. A group-by
+                    // column ending in "Date" becomes a timestamp. A group-by column with code page 0
+                    // keeps the source column's type. Any other group-by column becomes DT_STR with
+                    // the source code page.
+                    if (columns[inputColumn.Name] == 6 || columns[inputColumn.Name] == 7)
+                        outputColumn.SetDataTypeProperties(inputColumn.DataType, inputColumn.Length, inputColumn.Precision, inputColumn.Scale, inputColumn.CodePage);
+                    else if (columns[inputColumn.Name] != 0)
                         outputColumn.SetDataTypeProperties(GetAggregateDataType(columns[inputColumn.Name]), 0, 0, 0, 0);
                     else if (columns[inputColumn.Name] != 1 && columnDetails.Name.EndsWith("Date"))
                         outputColumn.SetDataTypeProperties(wrapper.DataType.DT_DBTIMESTAMP, 0, 0, 0, inputColumn.CodePage);
                     else if (columns[inputColumn.Name] == 1 && columnDetails.Name.EndsWith("Date"))
                         outputColumn.SetDataTypeProperties(wrapper.DataType.DT_UI1, 0, 0, 0, inputColumn.CodePage);
                     else if(inputColumn.CodePage==0)
-                        outputColumn.SetDataTypeProperties(wrapper.DataType.DT_UI1, 0, 0, 0, inputColumn.CodePage);
+                        outputColumn.SetDataTypeProperties(inputColumn.DataType, inputColumn.Length, inputColumn.Precision, inputColumn.Scale, inputColumn.CodePage);
                     else
                         outputColumn.SetDataTypeProperties(GetAggregateDataType(columns[inputColumn.Name]), 0, 0, 0, inputColumn.CodePage);
 
@@ -243,7 +246,7 @@ namespace Insight.SSISEngine.SSISComponents
         }
 
         /// <summary>
-        /// Output data type for each aggregation code. Sum and Count give DT_UI8, Avg gives DT_R8,
+        /// Output data type for each aggregation code. Count gives DT_UI8, Sum and Avg give DT_R8,
         /// group-by gives DT_STR, and Min, Max and any unlisted code give DT_UI1.
         /// </summary>
         public wrapper.DataType GetAggregateDataType(int AggregationType)
@@ -251,7 +254,7 @@ namespace Insight.SSISEngine.SSISComponents
             wrapper.DataType DataType = wrapper.DataType.DT_UI1;
 
             if (AggregationType == 4)       // sum
-                DataType = wrapper.DataType.DT_UI8;
+                DataType = wrapper.DataType.DT_R8;
             else if (AggregationType == 6)  // min
                 DataType = wrapper.DataType.DT_UI1;
             else if (AggregationType == 7)  // max
