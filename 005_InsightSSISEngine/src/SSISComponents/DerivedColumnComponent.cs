@@ -120,9 +120,9 @@ namespace Insight.SSISEngine.SSISComponents
             {
                 mergeComponentWrapper.SetUsageType(input.ID, vInput, VirtualInputColumn.LineageID, DTSUsageType.UT_READONLY);
             }
-            // Split takes every '[', '#' and ']' as a separator, not the whole "[##]" string, so
-            // any of those characters inside an expression also splits it.
-            string[] derivedColumns = this.Expression.Split("[##]".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            // Entries are separated by the whole "[##]" string, so '[', '#' and ']' may appear
+            // inside an expression.
+            string[] derivedColumns = this.Expression.Split(new string[] { "[##]" }, StringSplitOptions.RemoveEmptyEntries);
 
             DerivedColumnInfo derivedColumnInfo = null;
             string[] derivedColumnProperties;
@@ -201,7 +201,7 @@ namespace Insight.SSISEngine.SSISComponents
             Microsoft.SqlServer.Dts.Runtime.Wrapper.DataType SsisDataType = Microsoft.SqlServer.Dts.Runtime.Wrapper.DataType.DT_BYREF_UI1;
             if (dataType == "int")
             {
-                SsisDataType = Microsoft.SqlServer.Dts.Runtime.Wrapper.DataType.DT_UI4;
+                SsisDataType = Microsoft.SqlServer.Dts.Runtime.Wrapper.DataType.DT_I4;
             }
             else if (dataType == "varchar")
             {
