@@ -178,7 +178,7 @@ namespace Insight.SSISEngine.SSISComponents
                     }
 
                     // The second input's column is mapped onto the output of the first input's
-                    // column at the same pair index, and only when the data types match. Pairs
+                    // column named in the same pair, and only when the data types match. Pairs
                     // with mismatched types are left unmapped.
                     if (virInColumn != null && virInColumn1 != null &&
                          virInColumn.DataType == virInColumn1.DataType && inputColumn != null
@@ -189,12 +189,11 @@ namespace Insight.SSISEngine.SSISComponents
                     {
                         mergeComponentWrapper.SetInputColumnProperty(input2.ID, inputColumn.ID,
                                                                      "OutputColumnLineageID",
-                                                                     input1.InputColumnCollection[count].
+                                                                     FindInputColumn(input1, virInColumn.LineageID).
                                                                      CustomPropertyCollection[0].Value);
                     }
 
-                    // count moves forward on every pair, including skipped ones, so position in
-                    // the first input's column list stays lined up with the pair index.
+                    // count moves forward on every pair, including skipped ones.
                     count++;
                 }
             }
@@ -205,6 +204,18 @@ namespace Insight.SSISEngine.SSISComponents
             mergeComponentWrapper.ReleaseConnections();
 
             return mergeComponentMetaData;
+        }
+
+        private static IDTSInputColumn90 FindInputColumn(IDTSInput90 input, int lineageID)
+        {
+            foreach (IDTSInputColumn90 col in input.InputColumnCollection)
+            {
+                if (col.LineageID == lineageID)
+                {
+                    return col;
+                }
+            }
+            return null;
         }
     }
 }
