@@ -19,6 +19,9 @@ namespace Insight.PresentationLayer
         public frmExpBuilder()
         {
             InitializeComponent();
+            // CancelButton made btnCancel's DialogResult Cancel, which would close the modal
+            // form even when btnCancel_Click keeps it open.
+            this.btnCancel.DialogResult = DialogResult.None;
         }
         #endregion
 
