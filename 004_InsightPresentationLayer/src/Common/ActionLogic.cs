@@ -548,9 +548,9 @@ namespace Insight.PresentationLayer.Common
         }
 
         /// <summary>
-        /// Entries are split on any of the characters '[', '#', ']', not on the whole "[##]"
-        /// string. Only entries whose second part is "True" and whose last part is not blank are
-        /// shown, as "(expr) as (name)".
+        /// Entries are split on the whole "[##]" string, so '[', '#' and ']' may appear inside
+        /// an expression. Only entries whose second part is "True" and whose last part is not
+        /// blank are shown, as "(expr) as (name)".
         /// </summary>
         private string BuildDerivedFieldLogic()
         {
@@ -567,7 +567,7 @@ namespace Insight.PresentationLayer.Common
                     {
                         strTemp = row["PropertyValue"].ToString();
 
-                        string[] strDerivedFieldArray = strTemp.Split("[##]".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        string[] strDerivedFieldArray = strTemp.Split(new string[] { "[##]" }, StringSplitOptions.RemoveEmptyEntries);
                         foreach (string derivedField in strDerivedFieldArray)
                         {
                             string[] strTokenArray = derivedField.Split(new char[] { '|' });
