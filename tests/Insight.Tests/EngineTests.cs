@@ -136,6 +136,19 @@ namespace Insight.Tests
 			Assert.Equal("[EngineModel_ByName_Preview]", actions.GetActionPreviewTable(sortId));
 		}
 
+		// Max and group-by outputs keep their source column's type; a derived column's expression may hold
+		// the brackets of a column reference.
+		[Fact]
+		public void AggregateAndDerivedColumnOutputs()
+		{
+			Action("Aggregate", "Totals", sourceId, "AggregateColumn", "Name|GroupBy;Id|Max");
+			Action("Derived Column", "Next", sourceId, "SSISExp", "True|True|NextId|NextId|int|||||[Id] + 1[##]");
+			string package = File.ReadAllText(Build(false));
+			Assert.Matches("<OutputColumn Name=\"Id\"[^>]*DataType=\"DT_I4\">\\s*<Property Name=\"AggregationType\">7<", package);
+			Assert.Matches("<OutputColumn Name=\"Name\"[^>]*DataType=\"DT_WSTR\">\\s*<Property Name=\"AggregationType\">0<", package);
+			Assert.Matches("<OutputColumn Name=\"NextId\"[^>]*DataType=\"DT_I4\">\\s*<Property Name=\"Expression\">\\[Id] \\+ 1<", package);
+		}
+
 		[Fact]
 		public void ActionWithoutSourceFailsWithItsName()
 		{

@@ -83,6 +83,9 @@ namespace Insight.Tests
 			Assert.Equal(sln.SolutionName, bl.GetSelectedSolution(id).SolutionName);
 			Assert.Equal("new", ((SlnParam)bl.GetSolutionParameters(id).Single()).ModelValue);
 			Assert.Equal("On", Setting(null, null, id, ModeSetting).SolutionValue);
+			// A name already in use is refused, and the caller learns it: the save is not reported done.
+			sln.SolutionName = bl.GetSelectedSolution(NewSolution()).SolutionName;
+			Assert.ThrowsAny<Exception>(() => bl.UpdateSolution(sln, null, null));
 		}
 
 		[Fact]
@@ -129,6 +132,8 @@ namespace Insight.Tests
 			project.ModifiedByUser = "test";
 			bl.UpdateProject(project, null, null);
 			Assert.Equal(project.ProjectName, bl.GetSelectedProject(prj).ProjectName);
+			project.ProjectName = bl.GetSelectedProject(NewProject(project.SolutionID)).ProjectName;
+			Assert.ThrowsAny<Exception>(() => bl.UpdateProject(project, null, null));
 		}
 
 		[Fact]
@@ -170,6 +175,8 @@ namespace Insight.Tests
 			bl.UpdateModel(model, new List<TreeGridBaseData> { Param("M", "m") }, null);
 			Assert.Equal(model.ModelName, bl.GetSelectedModel(mdl).ModelName);
 			Assert.Equal("m", ((SlnParam)bl.GetModelParameters(mdl).Single()).ModelValue);
+			model.ModelName = bl.GetSelectedModel(NewModel(model.ProjectID)).ModelName;
+			Assert.ThrowsAny<Exception>(() => bl.UpdateModel(model, null, null));
 		}
 
 		[Fact]
