@@ -235,6 +235,13 @@ namespace Insight.Tests
 			Assert.Equal("The left and right sources cannot be the same.", pick("SourceRight", "A"));
 			Assert.Null(pick("SourceRight", "B"));
 			Assert.Equal(2, ((DataGridView)DialogTests.Get(ctrl, "dgvUnionColumns")).Rows.Count);
+			// Refused once B is chosen: B stays the right source that is saved.
+			Assert.Equal("The left and right sources cannot be the same.", pick("SourceRight", "A"));
+			DataGridView columns = (DataGridView)DialogTests.Get(ctrl, "dgvUnionColumns");
+			columns.Rows[0].Cells[2].Value = "Id";
+			columns.Rows[1].Cells[2].Value = "Who";
+			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
+			Assert.Equal(new[] { "A", "B" }, Names(bl.GetModelActionSourceAndDestination(m, form.ModelActionID).Tables[0]));
 			form.Dispose();
 		}
 
