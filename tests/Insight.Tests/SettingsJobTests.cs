@@ -101,6 +101,30 @@ namespace Insight.Tests
 			form.Close();
 		}
 
+		// Two parameters added before a save: a value typed into the second one's row is saved with it.
+		[Fact]
+		public void ProjectParameters_ValueTypedForTheSecondNewOneIsSavedWithIt()
+		{
+			int sol = NewSolution(), prj = NewProject(sol);
+			frmProject form = new frmProject(EditModes.Update, sol, prj);
+			form.Show();
+			Control ctrl = Get(form, "uCtrlSettingsAndParameters1");
+			((TabControl)Get(ctrl, "tcSettingsAndParameters")).SelectedIndex = 1;
+			foreach(string name in new[] { "P1", "P2" })
+				While<frmParameter>(((Button)Get(ctrl, "btnAddParameter")).PerformClick, p =>
+				{
+					Get(p, "txtParameterName").Text = name;
+					Get(p, "txtValue").Text = "v";
+					p.ValidateChildren();
+					((Button)Get(p, "btnSave")).PerformClick();
+				});
+			InsightGridView grid = (InsightGridView)Get(ctrl, "igvParameters");
+			grid.Rows.Cast<DataGridViewRow>().Single(r => grid.GetNodeForRow(r).NodeData is SlnParam && ((SlnParam)grid.GetNodeForRow(r).NodeData).Name == "P2").Cells[3].Value = "x";
+			Assert.Null(Click(form, form, "btnSaveProject"));
+			SlnParam[] saved = new BLProjects(Db).GetProjectParameters(prj).Cast<SlnParam>().OrderBy(x => x.Name).ToArray();
+			Assert.Equal(new[] { "v", "x" }, saved.Select(x => x.ModelValue));
+		}
+
 		[Fact]
 		public void GlobalSettings_SingleModeOnWithoutConnection_IsRefused_ElseSaved()
 		{
