@@ -260,6 +260,26 @@ namespace Insight.Tests
 			host.Dispose();
 		}
 
+		// An action name dropped onto a group row, or below the rows when the last one is a group,
+		// raises no error box (the name "X" opens no editor).
+		[Fact]
+		public void ModelTab_DropOnAGroupRowRaisesNoError()
+		{
+			int m = NewModel(), a = Source(m, "A");
+			BLGroups groups = new BLGroups(Db);
+			groups.UpdateGroupActionHierarchy(a, groups.AddGroup(m, "G", null, null));
+			CustomTabPage page;
+			Form host;
+			InsightGridView grid = ShowTab(m, out page, out host);
+			MethodInfo drop = page.GetType().GetMethod("treeGridViewActions_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach(System.Drawing.Point at in new[] { new System.Drawing.Point(5, grid.ColumnHeadersHeight + 5), new System.Drawing.Point(5, grid.Height - 5) })
+			{
+				System.Drawing.Point p = grid.PointToScreen(at);
+				Assert.Null(Message(() => drop.Invoke(page, new object[] { grid, new DragEventArgs(new DataObject(DataFormats.Text, "X"), 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy) })));
+			}
+			host.Dispose();
+		}
+
 		// The model's tab in a window of the program's size, as a model node opens it; returns its
 		// action grid.
 		internal static InsightGridView ShowTab(int model, out CustomTabPage page, out Form host)
