@@ -182,8 +182,8 @@ namespace Insight.SSISEngine.SSISComponents
                         string[] columnNames = column.Split('|');
                         if (columnNames != null && columnNames.Length > 0)
                         {
-                            DestinationColumn = columnNames[0];
-                            SourceColumn = columnNames[1];
+                            SourceColumn = columnNames[0];
+                            DestinationColumn = columnNames[1];
                         }
 
                         IDTSVirtualInputColumn90 colSource = virtualInput.VirtualInputColumnCollection.GetVirtualInputColumnByName(null, columnNames[0]);
@@ -197,7 +197,7 @@ namespace Insight.SSISEngine.SSISComponents
                             int externalId = 0;
                             foreach (IDTSExternalMetadataColumn90 exMetaInput in input.ExternalMetadataColumnCollection)
                             {
-                                if (SourceColumn == exMetaInput.Name)
+                                if (DestinationColumn == exMetaInput.Name)
                                 {
                                     externalId = exMetaInput.ID;
                                     break;
