@@ -45,11 +45,11 @@ namespace Insight.SSISEngine
             foreach (string variableName in rowCount)
             {
                 // The indexer throws if a listed variable was never added to the package.
-                Variable customerInfo = package.Variables[variableName];
+                Variable rowCountVariable = package.Variables[variableName];
                 slnStatisticsDetailInfo = new SlnStatisticsDetailInfo();
                 slnStatisticsDetailInfo.ActionName = variableName;
                 // Convert.ToInt32 throws if a total exceeds Int32 range.
-                slnStatisticsDetailInfo.Value = Convert.ToInt32(customerInfo.Value);
+                slnStatisticsDetailInfo.Value = Convert.ToInt32(rowCountVariable.Value);
                 slnStatisticsInfo.SlnStatisticsDetailInfoList.Add(slnStatisticsDetailInfo);
             }
             BLStatistics objBLStatistics = new BLStatistics(conStr);
