@@ -11,8 +11,8 @@ namespace Insight.SSISEngine.SSISComponents
     public class DerivedColumnComponent
     {
         #region Class Level Variables
-        private IDTSComponentMetaData90 mergeComponentMetaData;
-        private CManagedComponentWrapper mergeComponentWrapper;
+        private IDTSComponentMetaData90 derivedColumnComponentMetaData;
+        private CManagedComponentWrapper derivedColumnComponentWrapper;
         private string name;
         private string description;
         private bool validateExternalMetadata;
@@ -89,36 +89,36 @@ namespace Insight.SSISEngine.SSISComponents
         /// <returns>IDTSComponentMetaData90</returns>
         public IDTSComponentMetaData90 DerivedColumn(Package package, MainPipe dataFlowTask, IDTSComponentMetaData90 parentComponent, string ClassId)
         {
-            this.mergeComponentMetaData = dataFlowTask.ComponentMetaDataCollection.New();
-            this.mergeComponentMetaData.ComponentClassID = ClassId;
-            this.mergeComponentMetaData.ValidateExternalMetadata = ValidateExternalMetadata;
-            this.mergeComponentMetaData.LocaleID = package.LocaleID;
-            this.mergeComponentWrapper = mergeComponentMetaData.Instantiate();
-            this.mergeComponentWrapper.ProvideComponentProperties();
-            this.mergeComponentMetaData.Name = Name;
+            this.derivedColumnComponentMetaData = dataFlowTask.ComponentMetaDataCollection.New();
+            this.derivedColumnComponentMetaData.ComponentClassID = ClassId;
+            this.derivedColumnComponentMetaData.ValidateExternalMetadata = ValidateExternalMetadata;
+            this.derivedColumnComponentMetaData.LocaleID = package.LocaleID;
+            this.derivedColumnComponentWrapper = derivedColumnComponentMetaData.Instantiate();
+            this.derivedColumnComponentWrapper.ProvideComponentProperties();
+            this.derivedColumnComponentMetaData.Name = Name;
 
             // Disposition is set on the output; each new column below sets its own to ignore
             // failures.
-            this.mergeComponentMetaData.OutputCollection[0].TruncationRowDisposition = DTSRowDisposition.RD_NotUsed;
-            this.mergeComponentMetaData.OutputCollection[0].ErrorRowDisposition = DTSRowDisposition.RD_NotUsed;
+            this.derivedColumnComponentMetaData.OutputCollection[0].TruncationRowDisposition = DTSRowDisposition.RD_NotUsed;
+            this.derivedColumnComponentMetaData.OutputCollection[0].ErrorRowDisposition = DTSRowDisposition.RD_NotUsed;
 
             IDTSPath90 pathC = dataFlowTask.PathCollection.New();
             if (parentComponent.Name.Contains("Multicast") && parentComponent.OutputCollection.Count > 1)
             {
-                pathC.AttachPathAndPropagateNotifications(parentComponent.OutputCollection[parentComponent.OutputCollection.Count - 1], this.mergeComponentMetaData.InputCollection[0]);
+                pathC.AttachPathAndPropagateNotifications(parentComponent.OutputCollection[parentComponent.OutputCollection.Count - 1], this.derivedColumnComponentMetaData.InputCollection[0]);
             }
             else
             {
-                pathC.AttachPathAndPropagateNotifications(parentComponent.OutputCollection[0], this.mergeComponentMetaData.InputCollection[0]);
+                pathC.AttachPathAndPropagateNotifications(parentComponent.OutputCollection[0], this.derivedColumnComponentMetaData.InputCollection[0]);
             }
-            IDTSInput90 input = this.mergeComponentMetaData.InputCollection[0];
+            IDTSInput90 input = this.derivedColumnComponentMetaData.InputCollection[0];
 
             IDTSVirtualInput90 vInput = input.GetVirtualInput();
             IDTSCustomProperty90 property = null;
             //* Virtual input column with read only usage type*//
             foreach (IDTSVirtualInputColumn90 VirtualInputColumn in vInput.VirtualInputColumnCollection)
             {
-                mergeComponentWrapper.SetUsageType(input.ID, vInput, VirtualInputColumn.LineageID, DTSUsageType.UT_READONLY);
+                derivedColumnComponentWrapper.SetUsageType(input.ID, vInput, VirtualInputColumn.LineageID, DTSUsageType.UT_READONLY);
             }
             // Entries are separated by the whole "[##]" string, so '[', '#' and ']' may appear
             // inside an expression.
@@ -154,8 +154,8 @@ namespace Insight.SSISEngine.SSISComponents
                     {
                         // Throws a null reference if the named column is not upstream.
                         IDTSVirtualInputColumn90 virtualInputCol = vInput.VirtualInputColumnCollection.GetVirtualInputColumnByName(null, derivedColumnInfo.Name);
-                        mergeComponentWrapper.SetUsageType(input.ID, vInput, virtualInputCol.LineageID, DTSUsageType.UT_READWRITE);
-                        IDTSInputColumn90 derivedColInput = this.mergeComponentMetaData.InputCollection[0].InputColumnCollection.GetInputColumnByName(null, derivedColumnInfo.Name);
+                        derivedColumnComponentWrapper.SetUsageType(input.ID, vInput, virtualInputCol.LineageID, DTSUsageType.UT_READWRITE);
+                        IDTSInputColumn90 derivedColInput = this.derivedColumnComponentMetaData.InputCollection[0].InputColumnCollection.GetInputColumnByName(null, derivedColumnInfo.Name);
                         if (derivedColInput != null)
                         {
                             property = derivedColInput.CustomPropertyCollection["Expression"];
@@ -169,7 +169,7 @@ namespace Insight.SSISEngine.SSISComponents
                     }
                     else if (derivedColumnInfo.IsNewColumn == "True")
                     {
-                        IDTSOutputColumn90 derivedColumn = this.mergeComponentMetaData.OutputCollection[0].OutputColumnCollection.New();
+                        IDTSOutputColumn90 derivedColumn = this.derivedColumnComponentMetaData.OutputCollection[0].OutputColumnCollection.New();
                         derivedColumn.Name = derivedColumnInfo.Name;
                         derivedColumn.SetDataTypeProperties(GetDataType(derivedColumnInfo.DataType), derivedColumnInfo.Length, derivedColumnInfo.Precision, derivedColumnInfo.Scale, GetCodePage(derivedColumnInfo.DataType));
                         derivedColumn.ExternalMetadataColumnID = 0;
@@ -187,10 +187,10 @@ namespace Insight.SSISEngine.SSISComponents
                 }
             }
 
-            this.mergeComponentWrapper.AcquireConnections(null);
-            this.mergeComponentWrapper.ReinitializeMetaData();
-            this.mergeComponentWrapper.ReleaseConnections();
-            return this.mergeComponentMetaData;
+            this.derivedColumnComponentWrapper.AcquireConnections(null);
+            this.derivedColumnComponentWrapper.ReinitializeMetaData();
+            this.derivedColumnComponentWrapper.ReleaseConnections();
+            return this.derivedColumnComponentMetaData;
         }
         /// <summary>
         /// Maps the type names "int", "varchar", "dateTime" and "decimal"; anything else falls

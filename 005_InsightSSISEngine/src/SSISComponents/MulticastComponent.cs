@@ -6,8 +6,8 @@ namespace Insight.SSISEngine.SSISComponents
     public class MulticastComponent
     {
         #region Members
-        IDTSComponentMetaData90 mergeComponentMetaData = null;
-        CManagedComponentWrapper mergeComponentWrapper = null;
+        IDTSComponentMetaData90 multicastComponentMetaData = null;
+        CManagedComponentWrapper multicastComponentWrapper = null;
         string name;
         string description;
         bool validateExternalMetadata;
@@ -41,35 +41,35 @@ namespace Insight.SSISEngine.SSISComponents
         /// </summary>
         public IDTSComponentMetaData90 Multicast(Package package, MainPipe dataFlowTask, IDTSComponentMetaData90 parentComponent, string classId)
         {
-            mergeComponentMetaData = ((IDTSPipeline90)dataFlowTask).ComponentMetaDataCollection.New();
+            multicastComponentMetaData = ((IDTSPipeline90)dataFlowTask).ComponentMetaDataCollection.New();
 
-            mergeComponentMetaData.ComponentClassID = classId;
-            mergeComponentMetaData.ValidateExternalMetadata = ValidateExternalMetadata;
-            mergeComponentMetaData.LocaleID = package.LocaleID;
-            mergeComponentMetaData.ValidateExternalMetadata = ValidateExternalMetadata;
+            multicastComponentMetaData.ComponentClassID = classId;
+            multicastComponentMetaData.ValidateExternalMetadata = ValidateExternalMetadata;
+            multicastComponentMetaData.LocaleID = package.LocaleID;
+            multicastComponentMetaData.ValidateExternalMetadata = ValidateExternalMetadata;
 
-            mergeComponentWrapper = mergeComponentMetaData.Instantiate();
+            multicastComponentWrapper = multicastComponentMetaData.Instantiate();
 
-            ((IDTSDesigntimeComponent90)mergeComponentWrapper).ProvideComponentProperties();
-            mergeComponentMetaData.Name = Name;
+            ((IDTSDesigntimeComponent90)multicastComponentWrapper).ProvideComponentProperties();
+            multicastComponentMetaData.Name = Name;
 
             // The path must exist before the metadata is refreshed, so the input exposes the
             // parent's columns.
             IDTSPath90 sortPathMerge = ((IDTSPipeline90)dataFlowTask).PathCollection.New();
-            sortPathMerge.AttachPathAndPropagateNotifications(parentComponent.OutputCollection[0], mergeComponentMetaData.InputCollection[0]);
+            sortPathMerge.AttachPathAndPropagateNotifications(parentComponent.OutputCollection[0], multicastComponentMetaData.InputCollection[0]);
 
-            mergeComponentMetaData.OutputCollection[0].TruncationRowDisposition = Microsoft.SqlServer.Dts.Pipeline.Wrapper.DTSRowDisposition.RD_NotUsed;
-            mergeComponentMetaData.OutputCollection[0].ErrorRowDisposition = DTSRowDisposition.RD_NotUsed;
+            multicastComponentMetaData.OutputCollection[0].TruncationRowDisposition = Microsoft.SqlServer.Dts.Pipeline.Wrapper.DTSRowDisposition.RD_NotUsed;
+            multicastComponentMetaData.OutputCollection[0].ErrorRowDisposition = DTSRowDisposition.RD_NotUsed;
             
-            IDTSInput90 input = mergeComponentMetaData.InputCollection[0];
+            IDTSInput90 input = multicastComponentMetaData.InputCollection[0];
             IDTSVirtualInput90 virtualInput = input.GetVirtualInput();
 
-            ((IDTSDesigntimeComponent90)mergeComponentWrapper).AcquireConnections(null);
+            ((IDTSDesigntimeComponent90)multicastComponentWrapper).AcquireConnections(null);
 
-            ((IDTSDesigntimeComponent90)mergeComponentWrapper).ReinitializeMetaData();
-            ((IDTSDesigntimeComponent90)mergeComponentWrapper).ReleaseConnections();
+            ((IDTSDesigntimeComponent90)multicastComponentWrapper).ReinitializeMetaData();
+            ((IDTSDesigntimeComponent90)multicastComponentWrapper).ReleaseConnections();
 
-            return mergeComponentMetaData;
+            return multicastComponentMetaData;
         }
     }
 }
