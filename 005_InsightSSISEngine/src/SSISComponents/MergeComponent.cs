@@ -78,8 +78,6 @@ namespace Insight.SSISEngine.SSISComponents
             {
                 // Split the columns
                 mappedCols = this.UnionColumn.Split(';');
-                string[] names = this.ColumnName.Split(';');
-
             }
 
             // Only the first pair is marked as the sort key, at position 1 on each parent's
@@ -132,7 +130,6 @@ namespace Insight.SSISEngine.SSISComponents
 
             string name1 = string.Empty;
             string name2 = string.Empty;
-            int count = 0;
             IDTSVirtualInputColumn90 virInColumn;
             IDTSVirtualInputColumn90 virInColumn1;
             IDTSInputColumn90 inputColumn;
@@ -192,9 +189,6 @@ namespace Insight.SSISEngine.SSISComponents
                                                                      FindInputColumn(input1, virInColumn.LineageID).
                                                                      CustomPropertyCollection[0].Value);
                     }
-
-                    // count moves forward on every pair, including skipped ones.
-                    count++;
                 }
             }
             #endregion
