@@ -59,30 +59,30 @@ namespace Insight.SSISEngine.SSISComponents
         /// </summary>
         private int GetAggregateType(string AggregateTypeForColumn)
         {
-            int intAggregateTypeForColumn = 0;
-            if (AggregateTypeForColumn == "Sum")
+            int intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeGroupBy;
+            if (AggregateTypeForColumn == SSISEngineConstants.AggregateSum)
             {
-                intAggregateTypeForColumn = 4;
+                intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeSum;
             }
-            else if (AggregateTypeForColumn == "Min")
+            else if (AggregateTypeForColumn == SSISEngineConstants.AggregateMin)
             {
-                intAggregateTypeForColumn = 6;
+                intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeMin;
             }
-            else if (AggregateTypeForColumn == "Max")
+            else if (AggregateTypeForColumn == SSISEngineConstants.AggregateMax)
             {
-                intAggregateTypeForColumn = 7;
+                intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeMax;
             }
-            else if (AggregateTypeForColumn == "Avg")
+            else if (AggregateTypeForColumn == SSISEngineConstants.AggregateAvg)
             {
-                intAggregateTypeForColumn = 5;
+                intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeAvg;
             }
-            else if (AggregateTypeForColumn == "Count")
+            else if (AggregateTypeForColumn == SSISEngineConstants.AggregateCount)
             {
-                intAggregateTypeForColumn = 1;
+                intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeCount;
             }
-            else if (AggregateTypeForColumn == "Groupby")
+            else if (AggregateTypeForColumn == SSISEngineConstants.AggregateGroupBy)
             {
-                intAggregateTypeForColumn = 0;
+                intAggregateTypeForColumn = SSISEngineConstants.AggregateTypeGroupBy;
             }
             return intAggregateTypeForColumn;
         }
@@ -220,13 +220,13 @@ namespace Insight.SSISEngine.SSISComponents
                     // column ending in "Date" becomes a timestamp. A group-by column with code page 0
                     // keeps the source column's type. Any other group-by column becomes DT_STR with
                     // the source code page.
-                    if (columns[inputColumn.Name] == 6 || columns[inputColumn.Name] == 7)
+                    if (columns[inputColumn.Name] == SSISEngineConstants.AggregateTypeMin || columns[inputColumn.Name] == SSISEngineConstants.AggregateTypeMax)
                         outputColumn.SetDataTypeProperties(inputColumn.DataType, inputColumn.Length, inputColumn.Precision, inputColumn.Scale, inputColumn.CodePage);
-                    else if (columns[inputColumn.Name] != 0)
+                    else if (columns[inputColumn.Name] != SSISEngineConstants.AggregateTypeGroupBy)
                         outputColumn.SetDataTypeProperties(GetAggregateDataType(columns[inputColumn.Name]), 0, 0, 0, 0);
-                    else if (columns[inputColumn.Name] != 1 && columnDetails.Name.EndsWith("Date"))
+                    else if (columns[inputColumn.Name] != SSISEngineConstants.AggregateTypeCount && columnDetails.Name.EndsWith("Date"))
                         outputColumn.SetDataTypeProperties(wrapper.DataType.DT_DBTIMESTAMP, 0, 0, 0, inputColumn.CodePage);
-                    else if (columns[inputColumn.Name] == 1 && columnDetails.Name.EndsWith("Date"))
+                    else if (columns[inputColumn.Name] == SSISEngineConstants.AggregateTypeCount && columnDetails.Name.EndsWith("Date"))
                         outputColumn.SetDataTypeProperties(wrapper.DataType.DT_UI1, 0, 0, 0, inputColumn.CodePage);
                     else if(inputColumn.CodePage==0)
                         outputColumn.SetDataTypeProperties(inputColumn.DataType, inputColumn.Length, inputColumn.Precision, inputColumn.Scale, inputColumn.CodePage);
@@ -253,17 +253,17 @@ namespace Insight.SSISEngine.SSISComponents
         {
             wrapper.DataType DataType = wrapper.DataType.DT_UI1;
 
-            if (AggregationType == 4)       // sum
+            if (AggregationType == SSISEngineConstants.AggregateTypeSum)
                 DataType = wrapper.DataType.DT_R8;
-            else if (AggregationType == 6)  // min
+            else if (AggregationType == SSISEngineConstants.AggregateTypeMin)
                 DataType = wrapper.DataType.DT_UI1;
-            else if (AggregationType == 7)  // max
+            else if (AggregationType == SSISEngineConstants.AggregateTypeMax)
                 DataType = wrapper.DataType.DT_UI1;
-            else if (AggregationType == 5)  // average
+            else if (AggregationType == SSISEngineConstants.AggregateTypeAvg)
                 DataType = wrapper.DataType.DT_R8;
-            else if (AggregationType == 1)
+            else if (AggregationType == SSISEngineConstants.AggregateTypeCount)
                 DataType = wrapper.DataType.DT_UI8;
-            else if (AggregationType == 0)
+            else if (AggregationType == SSISEngineConstants.AggregateTypeGroupBy)
                 DataType = wrapper.DataType.DT_STR;
 
             return DataType;
