@@ -104,7 +104,7 @@ namespace Insight.DataAccessLayer
 
                     param[4] = new SqlParameter(Level, SqlDbType.Int);
                     param[4].Direction = ParameterDirection.Input;
-                    param[4].Value = 0;
+                    param[4].Value = (int)ELevel.Global;
 
                     //Adding Parameters to DataAccessHelper
                     dataAccessHelper.AddParameters(param);

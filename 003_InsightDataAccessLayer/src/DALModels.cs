@@ -416,11 +416,11 @@ namespace Insight.DataAccessLayer
                             arrParams[4].Direction = ParameterDirection.Input;
                             arrParams[4].Value = SlnSetting.ModelInherited;
 
-                            // Add and update both pass 3 as the level for settings saved from a
-                            // model. The two must stay in step.
+                            // Add and update both pass ELevel.Model as the level for settings saved
+                            // from a model. The two must stay in step.
                             arrParams[5] = new SqlParameter(Level, SqlDbType.Int);
                             arrParams[5].Direction = ParameterDirection.Input;
-                            arrParams[5].Value = 3;
+                            arrParams[5].Value = (int)ELevel.Model;
 
                             this.dataAccessHelper.AddParameters(arrParams);
                             this.dataAccessHelper.ExecuteNonQuery(SlnSettingsAdd, CommandType.StoredProcedure, ConnectionState.KeepOpen);
@@ -689,11 +689,11 @@ namespace Insight.DataAccessLayer
                             arrParams[4].Direction = ParameterDirection.Input;
                             arrParams[4].Value = slnSetting.ModelInherited;
 
-                            // Must stay the same value as in AddModel, 3, so updates address the
-                            // same level the adds wrote.
+                            // Must stay the same value as in AddModel, ELevel.Model, so updates address
+                            // the same level the adds wrote.
                             arrParams[5] = new SqlParameter(Level, SqlDbType.Int);
                             arrParams[5].Direction = ParameterDirection.Input;
-                            arrParams[5].Value = 3;
+                            arrParams[5].Value = (int)ELevel.Model;
 
                             this.dataAccessHelper.AddParameters(arrParams);
                             this.dataAccessHelper.ExecuteNonQuery(SlnSettingsUpdate, CommandType.StoredProcedure, ConnectionState.KeepOpen);

@@ -351,8 +351,8 @@ namespace Insight.DataAccessLayer
                         paramArray[4].Value = item.SolutionInherited;
 
                         paramArray[5].Direction = ParameterDirection.Input;
-                        // Settings saved from this class are always stored at level 1.
-                        paramArray[5].Value = 1; // 1 is Solution level
+                        // Settings saved from this class are always stored at the solution level.
+                        paramArray[5].Value = (int)ELevel.Solution;
 
                         dataAccessHelper.AddParameters(paramArray);
                         dataAccessHelper.ExecuteNonQuery(SlnSettingsAdd, CommandType.StoredProcedure, ConnectionState.KeepOpen);
@@ -613,7 +613,7 @@ namespace Insight.DataAccessLayer
                         paramArray[4].Value = item.SolutionInherited;
 
                         paramArray[5].Direction = ParameterDirection.Input;
-                        paramArray[5].Value = 1; // 1 is Solution level
+                        paramArray[5].Value = (int)ELevel.Solution;
 
                         dataAccessHelper.AddParameters(paramArray);
                         // Settings are always updated, never added, in this path. A setting row
