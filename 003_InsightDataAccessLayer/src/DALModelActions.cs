@@ -430,9 +430,7 @@ namespace Insight.DataAccessLayer
         #region Private Methods
         private string CreateTableScript(string strDataBaseName, string strTableName, string strColumns)
         {
-            string strSQL = "CREATE TABLE [" + EscapeIdentifier(strDataBaseName) + "].[dbo].[" + EscapeIdentifier(strTableName) + "]( " + strColumns + " )";
-
-            return strSQL;
+            return "CREATE TABLE [" + EscapeIdentifier(strDataBaseName) + "].[dbo].[" + EscapeIdentifier(strTableName) + "]( " + strColumns + " )";
         }
 
         private static string EscapeIdentifier(string name)

@@ -982,8 +982,6 @@ namespace Insight.DataAccessLayer
         /// <returns></returns>
         public List<SlnModelActionGroup> GetSettingsGroup(int? modelID, int? projectID, int? solutionID)
         {
-            SlnModel slnModel = new SlnModel();
-
             SqlParameter[] objParameter = new SqlParameter[3];
             objParameter[0] = new SqlParameter(ModelID, SqlDbType.Int);
             objParameter[0].Direction = ParameterDirection.Input;
@@ -1032,8 +1030,6 @@ namespace Insight.DataAccessLayer
         /// <returns></returns>
         public List<TreeGridBaseData> GetSettings(int? modelID, int? projectID, int? solutionID)
         {
-            SlnModel slnModel = new SlnModel();
-
             SqlParameter[] objParameter = new SqlParameter[3];
             objParameter[0] = new SqlParameter(ModelID, SqlDbType.Int);
             objParameter[0].Direction = ParameterDirection.Input;

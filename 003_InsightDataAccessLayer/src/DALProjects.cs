@@ -870,7 +870,7 @@ namespace Insight.DataAccessLayer
 
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // After rollback the exception is passed on, so callers know the update was not
                 // stored.

@@ -155,7 +155,6 @@ namespace Insight.DataAccessLayer
                 dtScenarioParam = dsScenarioParam.Tables[0];
                 if (dtScenarioParam != null && dtScenarioParam.Rows != null && dtScenarioParam.Rows.Count > 0)
                 {
-                    lstScenarioParams = new List<SlnParam>();
                     SlnParam slnScenarioParam;
                     //iterating all the rows and building the results
                     foreach (DataRow dtrScenarioParam in dtScenarioParam.Rows)

@@ -150,11 +150,6 @@ namespace Insight.DataAccessLayer
 
                 dataAccessHelper.CommitTransaction();
             }
-            catch (SqlException) 
-            {
-                dataAccessHelper.RollbackTransaction();
-                throw;
-            }
             catch (Exception)
             {
                 dataAccessHelper.RollbackTransaction();
