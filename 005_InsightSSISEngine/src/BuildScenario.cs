@@ -804,7 +804,7 @@ namespace Insight.SSISEngine
                             {
                                 ExecuteSQLTaskComponent executeSQLTaskComponent = new ExecuteSQLTaskComponent();
 
-                                TaskHost targetExecuteSqlTask = executeSQLTaskComponent.ExecuteSQLTask(package, executeSQLScript, "STOCK:SQLTask");
+                                TaskHost targetExecuteSqlTask = executeSQLTaskComponent.ExecuteSQLTask(package, executeSQLScript, SSISGlobalData.ExecuteSQLTaskClassId);
                                 if (loopIndex == 0)
                                 {
                                     preExecuteSqlTaskHost = targetExecuteSqlTask;
@@ -887,8 +887,7 @@ namespace Insight.SSISEngine
                     }
 
                 }
-                string status = execResult.ToString();
-                return status;
+                return execResult.ToString();
             }
             catch (System.Runtime.InteropServices.COMException cex)
             {
@@ -944,7 +943,7 @@ namespace Insight.SSISEngine
                 {
                     
                     // Every Configuration node must have a Path attribute, or this line throws.
-                    string attributeValue = nodePackageConfig.Attributes["Path"].Value.ToString();
+                    string attributeValue = nodePackageConfig.Attributes["Path"].Value;
                     // This matches the property path written when the variable's Value was
                     // exported. Parameters with no matching node are ignored, and the saved value
                     // stays.

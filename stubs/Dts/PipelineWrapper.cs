@@ -587,7 +587,7 @@ namespace Microsoft.SqlServer.Dts.Pipeline.Wrapper
 		public IDTSInputColumn90 SetUsageType(int lInputID, IDTSVirtualInput90 pIDTSVirtualInputObject, int lLineageID, DTSUsageType eUsageType)
 		{
 			Input input = In(lInputID);
-			Column c = (Column)input.Cols.Find(x => ((Column)x).LineageID == lLineageID);
+			Column c = (Column)input.Cols.Find(x => x.LineageID == lLineageID);
 			if (c == null)
 			{
 				Column v = (Column)((VirtualColumns)pIDTSVirtualInputObject).Find(x => x.LineageID == lLineageID);
