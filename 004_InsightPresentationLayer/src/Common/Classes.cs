@@ -589,7 +589,7 @@ namespace Insight.PresentationLayer.Common
 
         // don't serialize this flag
         [NonSerialized]
-        private string integratedSecurity;
+        private string authentication;
         /// <summary>
         /// Defulative value 
         /// </summary>
@@ -597,13 +597,13 @@ namespace Insight.PresentationLayer.Common
         {
             // These defaults apply Windows authentication and turn off character translation
             // unless a caller overrides them.
-            integratedSecurity = GlobalVariables.ConnectionIntegratedSecurity;
+            authentication = GlobalVariables.ConnectionIntegratedSecurity;
             autoTranslate = GlobalVariables.ConnectionAutoTranslate;
         }
-        public string IntegratedSecurity
+        public string Authentication
         {
-            get {return integratedSecurity;}
-            set { integratedSecurity = value; }
+            get {return authentication;}
+            set { authentication = value; }
         }
 
         // don't serialize this flag

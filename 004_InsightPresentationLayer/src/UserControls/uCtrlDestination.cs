@@ -208,7 +208,7 @@ namespace Insight.PresentationLayer.UserControls
                         // A list holding only the placeholder produces no columns, and no table is
                         // created.
                         if (sbCreateTableColumns != null && sbCreateTableColumns.Length > 0)
-                            objBLModelActions.CreateNewDestinationTable(destinationServerName, destinationDatabaseName, schema, destinationTableName, sbCreateTableColumns.ToString(), objDataConnection.IntegratedSecurity.StartsWith("User ID=") ? objDataConnection.IntegratedSecurity : null);
+                            objBLModelActions.CreateNewDestinationTable(destinationServerName, destinationDatabaseName, schema, destinationTableName, sbCreateTableColumns.ToString(), objDataConnection.Authentication.StartsWith("User ID=") ? objDataConnection.Authentication : null);
                     }
 
                     // Each property is written as PropertyID, EqualsCharacter, value, with
@@ -820,7 +820,7 @@ namespace Insight.PresentationLayer.UserControls
                                 destinationServerName.ReadOnly = true;
                                 objDataConnection.DataSource = destinationServerName.Value.ToString().Trim();
                                 // SQL logins carry their own credentials; Windows authentication stays for the others.
-                                if (!string.IsNullOrEmpty(sourceConnection.AuthUsername)) objDataConnection.IntegratedSecurity = "User ID=" + sourceConnection.AuthUsername + ";Password=" + sourceConnection.AuthPassword;
+                                if (!string.IsNullOrEmpty(sourceConnection.AuthUsername)) objDataConnection.Authentication = "User ID=" + sourceConnection.AuthUsername + ";Password=" + sourceConnection.AuthPassword;
                             }
                             CustomProperty destinationDatabaseName = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
                             if (destinationDatabaseName != null)
@@ -830,7 +830,7 @@ namespace Insight.PresentationLayer.UserControls
                                 objDataConnection.InitialCatalog = destinationDatabaseName.Value.ToString().Trim();
                             }
 
-                            SqlConnection destinationconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.IntegratedSecurity);
+                            SqlConnection destinationconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.Authentication);
                             DataSet dsDestination = new DataSet();
                             destinationconn.Open();
                             dsDestination.Tables.Add(destinationconn.GetSchema(GlobalConstants.TablesCollection));
@@ -900,7 +900,7 @@ namespace Insight.PresentationLayer.UserControls
                                         destinationServerName.ReadOnly = true;
                                         objDataConnection.DataSource = destinationServerName.Value.ToString().Trim();
                                         // SQL logins carry their own credentials; Windows authentication stays for the others.
-                                        if (!string.IsNullOrEmpty(destConnection.AuthUsername)) objDataConnection.IntegratedSecurity = "User ID=" + destConnection.AuthUsername + ";Password=" + destConnection.AuthPassword;
+                                        if (!string.IsNullOrEmpty(destConnection.AuthUsername)) objDataConnection.Authentication = "User ID=" + destConnection.AuthUsername + ";Password=" + destConnection.AuthPassword;
                                     }
                                     CustomProperty destinationDatabaseName = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
                                     if (destinationDatabaseName != null)
@@ -910,7 +910,7 @@ namespace Insight.PresentationLayer.UserControls
                                         objDataConnection.InitialCatalog = destinationDatabaseName.Value.ToString().Trim();
                                     }
 
-                                    SqlConnection destinationconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.IntegratedSecurity);
+                                    SqlConnection destinationconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.Authentication);
                                     DataSet dsDestination = new DataSet();
                                     destinationconn.Open();
                                     dsDestination.Tables.Add(destinationconn.GetSchema(GlobalConstants.TablesCollection));
@@ -1070,7 +1070,7 @@ namespace Insight.PresentationLayer.UserControls
                         restrictions = new string[] { objDataConnection.InitialCatalog, null, splittedTableName[0], null };
 
                     // get the destination column name for view grid
-                    SqlConnection sqlconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.IntegratedSecurity);
+                    SqlConnection sqlconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.Authentication);
                     dsDestination = new DataSet();
 
                     sqlconn.Open();
@@ -1554,7 +1554,7 @@ namespace Insight.PresentationLayer.UserControls
                 CustomProperty logConnectionStringProperty = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyConnectionString);
                 if (logConnectionStringProperty != null)
                 {
-                    // The pairs DataSource, InitialCatalog, Provider, IntegratedSecurity and
+                    // The pairs DataSource, InitialCatalog, Provider, Authentication and
                     // AutoTranslate are built in that order. Each pair is joined by
                     // EqualsCharacter, pairs are separated by Semicolon, and no separator follows
                     // the last.
@@ -1567,7 +1567,7 @@ namespace Insight.PresentationLayer.UserControls
                     logConnectionString.Append(GlobalConstants.Provider + GlobalConstants.EqualsCharacter);
                     logConnectionString.Append(objDataConnection.Provider + GlobalConstants.Semicolon);
                     // Integrated Security=SSPI unless the connection has its own SQL login (see LoadProperties).
-                    logConnectionString.Append(objDataConnection.IntegratedSecurity + GlobalConstants.Semicolon);
+                    logConnectionString.Append(objDataConnection.Authentication + GlobalConstants.Semicolon);
                     logConnectionString.Append(GlobalConstants.AutoTranslate + GlobalConstants.EqualsCharacter + GlobalConstants.AutoTranslateStringValue);
 
                     logConnectionStringProperty.Value = logConnectionString.ToString();
@@ -1642,7 +1642,7 @@ namespace Insight.PresentationLayer.UserControls
                 // The field connection is reused and is opened only when it is not already open.
                 if (destinationConnection.State != ConnectionState.Open)
                 {
-                    destinationConnection.ConnectionString = "Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.IntegratedSecurity;
+                    destinationConnection.ConnectionString = "Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.Authentication;
                     destinationConnection.Open();
                 }
                 DataTable dtTables = destinationConnection.GetSchema(GlobalConstants.TablesCollection);
@@ -1718,7 +1718,7 @@ namespace Insight.PresentationLayer.UserControls
                                 destinationServerName.Value = destConnection.DataSource;
                                 objDataConnection.DataSource = destinationServerName.Value.ToString().Trim();
                                 // SQL logins carry their own credentials; Windows authentication stays for the others.
-                                if (!string.IsNullOrEmpty(destConnection.AuthUsername)) objDataConnection.IntegratedSecurity = "User ID=" + destConnection.AuthUsername + ";Password=" + destConnection.AuthPassword;
+                                if (!string.IsNullOrEmpty(destConnection.AuthUsername)) objDataConnection.Authentication = "User ID=" + destConnection.AuthUsername + ";Password=" + destConnection.AuthPassword;
                                 newDestinationTable = false;
                             }
                             CustomProperty destinationDatabaseName = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationDatabaseName);
@@ -1728,7 +1728,7 @@ namespace Insight.PresentationLayer.UserControls
                                 destinationDatabaseName.Value = destConnection.InitialCatalog;
                                 objDataConnection.InitialCatalog = destinationDatabaseName.Value.ToString().Trim();
 
-                                SqlConnection destinationconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.IntegratedSecurity);
+                                SqlConnection destinationconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.Authentication);
                                 dsPropertyValues = new DataSet();
                                 destinationconn.Open();
                                 dsPropertyValues.Tables.Add(destinationconn.GetSchema(GlobalConstants.TablesCollection));
@@ -1797,7 +1797,7 @@ namespace Insight.PresentationLayer.UserControls
                             else
                                 restrictions = new string[] { objDataConnection.InitialCatalog, null, splittedTableName[0], null };
 
-                            SqlConnection sqlconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.IntegratedSecurity);
+                            SqlConnection sqlconn = new SqlConnection("Data Source=" + objDataConnection.DataSource + ";Initial Catalog=" + objDataConnection.InitialCatalog + ";" + objDataConnection.Authentication);
                             dsPropertyValues = new DataSet();
 
                             if (sqlconn.State != ConnectionState.Open)
