@@ -420,9 +420,9 @@ namespace Insight.PresentationLayer
                 // New mode stores the ID returned by AddSolution in SolutionID. Update mode saves
                 // under the ID given to the constructor.
                 if(this.EditMode == EditModes.New)
-                    this.SolutionID = objBLSolutions.AddSolution(SolutionName.ToString().Trim(),SolutionDescription.ToString().Trim(), sbPropertList.ToString(), GlobalVariables.User, null);
+                    this.SolutionID = objBLSolutions.AddSolution(SolutionName.Trim(),SolutionDescription.Trim(), sbPropertList.ToString(), GlobalVariables.User, null);
                 else                    
-                    objBLSolutions.UpdateSolution(ID, SolutionName.ToString().Trim(), SolutionDescription.ToString().Trim(), sbPropertList.ToString(), GlobalVariables.User); 
+                    objBLSolutions.UpdateSolution(ID, SolutionName.Trim(), SolutionDescription.Trim(), sbPropertList.ToString(), GlobalVariables.User); 
                 
                 // Success clears the dirty flag, so a following Cancel or Escape closes without a
                 // prompt.

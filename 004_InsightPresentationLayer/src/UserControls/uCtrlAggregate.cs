@@ -1589,7 +1589,7 @@ namespace Insight.PresentationLayer.UserControls
                 CustomProperty objCustomPropName = objPropertyGrid.GetCustomProperty("Name");
                 if (objCustomPropName != null)
                 {
-                    objCustomPropName.Value = ActionName.ToString().Trim();
+                    objCustomPropName.Value = ActionName.Trim();
                 }
                 
             }

@@ -612,7 +612,7 @@ namespace Insight.PresentationLayer.UserControls
                 CustomProperty propName = this.objPropertyGrid.GetCustomProperty("Name");
                 if (propName != null)
                 {
-                    propName.Value = this.ActionName.ToString().Trim();
+                    propName.Value = this.ActionName.Trim();
                 }
             }
             catch (Exception ex)
@@ -842,7 +842,7 @@ namespace Insight.PresentationLayer.UserControls
                         {
                             // CompareTo is culture-sensitive and case-sensitive, so names that
                             // differ only in case do not match.
-                            info = lstColInfoParent.Find(delegate(SlnModelActionColumnInfo info1) { return info1.ColumnName.CompareTo(colInfo.ColumnName.ToString().Trim()) == 0; });
+                            info = lstColInfoParent.Find(delegate(SlnModelActionColumnInfo info1) { return info1.ColumnName.CompareTo(colInfo.ColumnName.Trim()) == 0; });
                         }
                         if (info == null && !colInfo.CanDelete)
                         {
@@ -860,7 +860,7 @@ namespace Insight.PresentationLayer.UserControls
                 // SaveColumnNames.
                 foreach (DerivedFieldColumns colInfo in lstToBeRemMeta)
                 {
-                    SlnModelActionColumnInfo info = lstColInfo.Find(delegate(SlnModelActionColumnInfo info1) { return info1.ColumnName.CompareTo(colInfo.ColumnName.ToString().Trim()) == 0; });
+                    SlnModelActionColumnInfo info = lstColInfo.Find(delegate(SlnModelActionColumnInfo info1) { return info1.ColumnName.CompareTo(colInfo.ColumnName.Trim()) == 0; });
                     if (info != null)
                     {
                         lstColInfo.Remove(info);

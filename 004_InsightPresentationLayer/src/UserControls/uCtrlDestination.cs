@@ -1589,7 +1589,7 @@ namespace Insight.PresentationLayer.UserControls
                 CustomProperty nameProperty = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyActionName);
                 if (nameProperty != null)
                 {
-                    nameProperty.Value = ActionName.ToString().Trim();
+                    nameProperty.Value = ActionName.Trim();
                 }
             }
             catch (Exception exp)

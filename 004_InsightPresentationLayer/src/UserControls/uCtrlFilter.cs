@@ -736,7 +736,7 @@ namespace Insight.PresentationLayer.UserControls
                 CustomProperty propName = objPropertyGrid.GetCustomProperty("Name");
                 if (propName != null)
                 {
-                    propName.Value = ActionName.ToString().Trim();
+                    propName.Value = ActionName.Trim();
                 }
             }
             catch (Exception ex)

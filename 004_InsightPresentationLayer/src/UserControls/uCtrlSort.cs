@@ -974,7 +974,7 @@ namespace Insight.PresentationLayer.UserControls
 
                 if (property != null)
                 {
-                    property.Value = this.ActionName.ToString().Trim();
+                    property.Value = this.ActionName.Trim();
                 }
             }
             catch (Exception ex)

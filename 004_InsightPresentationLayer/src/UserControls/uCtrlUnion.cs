@@ -1019,7 +1019,7 @@ namespace Insight.PresentationLayer.UserControls
                 CustomProperty cPropName = objPropertyGrid.GetCustomProperty("Name");
                 if (cPropName != null)
                 {
-                    cPropName.Value = this.ActionName.ToString().Trim();
+                    cPropName.Value = this.ActionName.Trim();
                 }
             }
             catch (Exception ex)
@@ -1347,8 +1347,8 @@ namespace Insight.PresentationLayer.UserControls
                                 int count = 0;
                                 foreach (DataGridViewRow dataRow in dgvUnionColumns.Rows)
                                 {
-                                    if (dataRow.Cells["colActionLeft"].Value.ToString().Trim().Equals("<NULL>".Trim()))
-                                        metaData.Append("<NULL>".Trim());
+                                    if (dataRow.Cells["colActionLeft"].Value.ToString().Trim().Equals("<NULL>"))
+                                        metaData.Append("<NULL>");
                                     else
                                     {
                                         string[] leftColumnName;
@@ -1363,8 +1363,8 @@ namespace Insight.PresentationLayer.UserControls
 
                                     metaData.Append("|");
 
-                                    if (dataRow.Cells["colActionRight"].Value.ToString().Trim().Equals("<NULL>".Trim()))
-                                        metaData.Append("<NULL>".Trim());
+                                    if (dataRow.Cells["colActionRight"].Value.ToString().Trim().Equals("<NULL>"))
+                                        metaData.Append("<NULL>");
                                     else
                                     {
                                         string[] rightColumnName;
