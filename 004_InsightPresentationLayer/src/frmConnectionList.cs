@@ -277,13 +277,11 @@ namespace Insight.PresentationLayer
                     DataTable dt = dsConnectionNames.Tables[0];
                     if (dt != null && dt.Rows.Count > 0)
                     {
-                        DataRow[] drRows = null;
-                        drRows = dt.Select();
+                        DataRow[] drRows = dt.Select();
                         foreach (DataRow dr in drRows)
                         {
-                            SlnConnection objConnection = new SlnConnection();
                             String strConName = dr["ConnectionName"].ToString();
-                            objConnection = objBLConnections.GetConnection(strConName);
+                            SlnConnection objConnection = objBLConnections.GetConnection(strConName);
                             if (objConnection != null)
                             {
                                 lstConnections.Add(objConnection);
