@@ -102,7 +102,7 @@ namespace Insight.PresentationLayer.Common
             string strRetValue = string.Empty;
             try
             {
-                List<SlnParam> lstParams = objBLModelActions.GetActionParameters(this.ModelActionID,this.ModelID,1);
+                List<SlnParam> lstParams = objBLModelActions.GetActionParameters(this.ModelActionID,this.ModelID,(int)CommonCode.ParamGroupName.TableName);
                 foreach (SlnParam param in lstParams)
                 {
                     if (param.Name == strParamName)
@@ -493,7 +493,7 @@ namespace Insight.PresentationLayer.Common
                         strTemp = row["PropertyValue"].ToString();
                         if (strTemp != null)
                         {
-                            string[] strFilterCriteriaArray = strTemp.ToString().Split(new char[] { ';' });
+                            string[] strFilterCriteriaArray = strTemp.Split(new char[] { ';' });
                             if (strFilterCriteriaArray != null && strFilterCriteriaArray.Length > 0)
                             {
                                 foreach (string filterCriteria in strFilterCriteriaArray)

@@ -297,7 +297,7 @@ namespace Insight.PresentationLayer.UserControls
                             arrayWithIds[index, 0] = dr["ModelActionID"];
                             arrayWithIds[index, 1] = dr["ModelActionName"];
                             chk = false;
-                            for (int i = 1; i <= 10; i++)
+                            for (int i = 1; i <= GlobalVariables.MergeAllMaxCount; i++)
                             {
                                 string sourceTemp = "Source" + i.ToString();
 
@@ -474,7 +474,7 @@ namespace Insight.PresentationLayer.UserControls
 
                         string[] mappedColumns = mappedTableColumns[rows].Split(new Char[] { '|' });
 
-                        for (int iSrcPropId = 1; iSrcPropId <= 10; iSrcPropId++)
+                        for (int iSrcPropId = 1; iSrcPropId <= GlobalVariables.MergeAllMaxCount; iSrcPropId++)
                         {
                             string strSourceProp = "Source" + iSrcPropId.ToString();
 
@@ -556,7 +556,7 @@ namespace Insight.PresentationLayer.UserControls
 
                         objPropertyGrid.SetProperties(dsPropertyValues, false);
 
-                        for (int iSrcPropId = 1; iSrcPropId <= 10; iSrcPropId++)
+                        for (int iSrcPropId = 1; iSrcPropId <= GlobalVariables.MergeAllMaxCount; iSrcPropId++)
                         {
                             CustomProperty property = objPropertyGrid.GetCustomProperty("Source" + iSrcPropId.ToString());
                             if (property != null)
@@ -624,7 +624,7 @@ namespace Insight.PresentationLayer.UserControls
                             dsPropertyValues = objBLModelActions.GetModelActionProperties(modelActionType, this.ModelActionID, null);
                             objPropertyGrid.SetProperties(dsPropertyValues, false);
 
-                            for (iSrcPropId = 1; iSrcPropId <= 10; iSrcPropId++)
+                            for (iSrcPropId = 1; iSrcPropId <= GlobalVariables.MergeAllMaxCount; iSrcPropId++)
                             {
                                 string strSourceProp = "Source" + iSrcPropId.ToString();
 
@@ -782,7 +782,7 @@ namespace Insight.PresentationLayer.UserControls
                 iPrevCorrect = 2;
                 bIsSrcTwoSelected = true;
             }
-            for (int iSrcPropId = 1; iSrcPropId <= 10; iSrcPropId++)
+            for (int iSrcPropId = 1; iSrcPropId <= GlobalVariables.MergeAllMaxCount; iSrcPropId++)
             {
                 strChkSrc = "Source" + iSrcPropId.ToString();
 
@@ -1024,7 +1024,7 @@ namespace Insight.PresentationLayer.UserControls
         {
             try
             {
-                for (int iSrcPropId = 3; iSrcPropId <= 10; iSrcPropId++)
+                for (int iSrcPropId = 3; iSrcPropId <= GlobalVariables.MergeAllMaxCount; iSrcPropId++)
                 {
                     string strSourceProp = "Source" + iSrcPropId.ToString();
 
@@ -1062,7 +1062,7 @@ namespace Insight.PresentationLayer.UserControls
 
                 if (nameProperty != null)
                 {
-                    nameProperty.Value = ActionName.ToString().Trim();
+                    nameProperty.Value = ActionName.Trim();
                 }
             }
             catch (Exception ex)
@@ -1411,7 +1411,7 @@ namespace Insight.PresentationLayer.UserControls
                                 int iRows = 0;
                                 foreach (DataGridViewRow row1 in dgvUnionColumns.Rows)
                                 {
-                                    for (int iSrcPropId = 1; iSrcPropId <= 10; iSrcPropId++)
+                                    for (int iSrcPropId = 1; iSrcPropId <= GlobalVariables.MergeAllMaxCount; iSrcPropId++)
                                     {
                                         string strSrcPropValue = string.Empty;
                                         string strSourceProp = "Source" + iSrcPropId.ToString();
@@ -1466,7 +1466,7 @@ namespace Insight.PresentationLayer.UserControls
                                             }
                                             else
                                             {
-                                                metadata.Append("<NULL>".Trim());
+                                                metadata.Append("<NULL>");
                                             }
                                             metadata.Append("|");
                                         }
@@ -1763,7 +1763,7 @@ namespace Insight.PresentationLayer.UserControls
             {
                 // Every source from Source2 to Source10 is emptied, hidden and dropped from the
                 // map. The caller handles Source1 itself.
-                for (int iIndex = 2; iIndex <= 10; iIndex++)
+                for (int iIndex = 2; iIndex <= GlobalVariables.MergeAllMaxCount; iIndex++)
                 {
                     string strColumn = "Source" + iIndex.ToString();
 
