@@ -31,8 +31,8 @@ namespace Insight.PresentationLayer
         public ConnectionMode ConnectionMode { get; set; }
 
         /// <summary>
-        /// The dialog edits this object in place. Callers that set none get a new SQL Server
-        /// connection.
+        /// OK replaces this with a new object that holds the entries; callers read it back after
+        /// the dialog. Callers that set none get a new SQL Server connection.
         /// </summary>
         public SlnConnection Connection
         {
