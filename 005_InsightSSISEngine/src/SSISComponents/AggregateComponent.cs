@@ -255,10 +255,6 @@ namespace Insight.SSISEngine.SSISComponents
 
             if (AggregationType == SSISEngineConstants.AggregateTypeSum)
                 DataType = wrapper.DataType.DT_R8;
-            else if (AggregationType == SSISEngineConstants.AggregateTypeMin)
-                DataType = wrapper.DataType.DT_UI1;
-            else if (AggregationType == SSISEngineConstants.AggregateTypeMax)
-                DataType = wrapper.DataType.DT_UI1;
             else if (AggregationType == SSISEngineConstants.AggregateTypeAvg)
                 DataType = wrapper.DataType.DT_R8;
             else if (AggregationType == SSISEngineConstants.AggregateTypeCount)
