@@ -60,13 +60,13 @@ namespace Insight.Tests
 
 		static int NewModel() { return SolutionTests.NewModel(SolutionTests.NewProject(SolutionTests.NewSolution())); }
 
-		// A new connection to the database actjob, which holds the table Cust (CustId, Name); returns its name.
+		// A new connection to the database actjob, which holds the tables Cust (CustId, Name) and Price (Amount); returns its name.
 		static string NewActjobConnection()
 		{
 			using(SqlConnection db = new SqlConnection(ConfigurationManager.ConnectionStrings[Db].ConnectionString))
 			{
 				db.Open();
-				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20))", db).ExecuteNonQuery();
+				new SqlCommand("CREATE DATABASE IF NOT EXISTS actjob; CREATE TABLE IF NOT EXISTS actjob.Cust (CustId INT, Name VARCHAR(20)); CREATE TABLE IF NOT EXISTS actjob.Price (Amount DECIMAL(18,2))", db).ExecuteNonQuery();
 			}
 			string con = SolutionTests.Unique("Con");
 			new BLConnections(Db).AddConnection(new Insight.BusinessEntities.SlnConnection { ConnectionName = con, ConnectionType = "SQL Server", DataSource = "127.0.0.1,11433", InitialCatalog = "actjob", AuthUsername = "insight", AuthPassword = "insight" });
@@ -104,6 +104,8 @@ namespace Insight.Tests
 			Control ctrl = DialogTests.Get(form, "objCtrlGetSrc");
 			Assert.Equal("Connection Name cannot be blank.", DialogTests.Click(form, ctrl, "btnSaveModel"));
 			Change(ctrl, "ConnectionName", con);
+			Change(ctrl, "TableViewName", "[actjob].[price]");
+			Assert.Equal("decimal(18,2)", ((DataGridView)DialogTests.Get(ctrl, "dgvColumns")).Rows[0].Cells["colDataType"].Value);
 			Change(ctrl, "TableViewName", "[actjob].[cust]");
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			Assert.True(form.ModelActionID > 0);

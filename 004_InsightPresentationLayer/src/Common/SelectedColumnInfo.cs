@@ -144,11 +144,11 @@ namespace Insight.PresentationLayer.Common
                 if ((this.columnInfo.DataType == "numeric") || (this.columnInfo.DataType == "decimal"))
                 {
                     dataTypeDescription.Append("(");
-                    // Radix is written before precision. Radix 10 and precision 18 give
-                    // "numeric(10,18)". Both values must be present, or .Value throws.
-                    dataTypeDescription.Append(this.columnInfo.NumericPrecisionRadix.Value.ToString().Trim());
-                    dataTypeDescription.Append(",");
+                    // Precision is written before scale. Precision 18 and scale 2 give
+                    // "numeric(18,2)". Both values must be present, or .Value throws.
                     dataTypeDescription.Append(this.columnInfo.NumericPrecision.Value.ToString().Trim());
+                    dataTypeDescription.Append(",");
+                    dataTypeDescription.Append(this.columnInfo.NumericScale.Value.ToString().Trim());
                     dataTypeDescription.Append(")");
                 }
                 else if ((this.columnInfo.DataType == "varchar") || (this.columnInfo.DataType == "nvarchar")
