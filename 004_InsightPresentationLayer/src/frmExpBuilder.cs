@@ -540,7 +540,7 @@ namespace Insight.PresentationLayer
 
                 // The third argument is the DT_ type name and decides what is appended. With
                 // length 50, DT_WSTR adds ",50" and DT_STR adds ",50," plus the code page. With
-                // scale 2 and precision 10, DT_NUMERIC adds ",2,10", in scale-then-precision
+                // scale 2 and precision 10, DT_NUMERIC adds ",10,2", in precision-then-scale
                 // order. DT_DECIMAL adds ",2". DT_TEXT and DT_NTEXT add only the code page. Any
                 // other type adds nothing before the ")".
                 if (strNullExp == "DT_WSTR")
@@ -554,8 +554,8 @@ namespace Insight.PresentationLayer
                 }
                 else if (strNullExp == "DT_NUMERIC")
                 {
-                    strTemp = strTemp + "," + iScale.ToString();
                     strTemp = strTemp + "," + iPrec.ToString();
+                    strTemp = strTemp + "," + iScale.ToString();
                 }
                 else if (strNullExp == "DT_DECIMAL")
                 {

@@ -181,7 +181,14 @@ namespace Insight.Tests
 			int m = NewModel();
 			Source(m, "A");
 			frmModelActionEdit form = Open(m, ActionType.DerivedField, "A");
-			Assert.Equal("Enter an expression.", DialogTests.Click(form, DialogTests.Get(form, "objCtrlDerivedField"), "btnSaveModel"));
+			uCtrlDerivedField ctrl = (uCtrlDerivedField)DialogTests.Get(form, "objCtrlDerivedField");
+			Assert.Equal("Enter an expression.", DialogTests.Click(form, ctrl, "btnSaveModel"));
+			// A NULL of a new numeric column takes precision, then scale.
+			ctrl.iDecimalPrecision = 18;
+			ctrl.iDecimalScale = 2;
+			frmExpBuilder builder = new frmExpBuilder { uCtrlRef = ctrl };
+			Assert.Equal("NULL(DT_NUMERIC,18,2)", typeof(frmExpBuilder).GetMethod("BuildTypesExpression", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(builder, new object[] { "NULL(DT_NUMERIC", "DT_NUMERIC", true }));
+			builder.Dispose();
 			form.Dispose();
 		}
 
