@@ -85,14 +85,25 @@ namespace Insight.Tests
 			int m = NewModel();
 			Source(m, "A");
 			Source(m, "B");
+			Source(m, "C");
 			frmModelActionEdit form = Open(m, ActionType.UnionAll, "A");
 			Control ctrl = DialogTests.Get(form, "objCtrlMergeAll");
 			Assert.Equal("Select Source2.", DialogTests.Click(form, ctrl, "btnSaveModel"));
 			Change(ctrl, "Source2", "B");
+			// The blank choice of Source3 clears it again.
+			Assert.Null(Change(ctrl, "Source3", "C"));
+			Assert.Null(Change(ctrl, "Source3", null));
+			DataGridView grid = (DataGridView)DialogTests.Get(ctrl, "dgvUnionColumns");
+			Assert.False(grid.Columns["Source3"].Visible);
+			grid.Rows[0].Cells[0].Value = "Id";
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			int all = (int)new BLModels(Db).GetModelActions(m, out _).Tables[0].Rows.Cast<DataRow>().Single(r => r["ModelActionName"].ToString() == "Union All_1")["ModelActionID"];
 			Assert.Equal(new[] { "A", "B" }, Names(bl.GetModelActionSourceAndDestination(m, all).Tables[0]));
 			Assert.DoesNotContain("=", Property(all, "UnionAllColumn"));
+			form.Dispose();
+			// Reopened, the step shows the display name saved for its column.
+			form = Open(m, ActionType.UnionAll, null, EditModes.Update, all);
+			Assert.Equal("Id", ((DataGridView)DialogTests.Get(DialogTests.Get(form, "objCtrlMergeAll"), "dgvUnionColumns")).Rows[0].Cells[0].Value);
 			form.Dispose();
 		}
 

@@ -935,9 +935,9 @@ namespace Insight.PresentationLayer.UserControls
 
                         if (col != null)
                         {
-                            // Display names start as Source1's aliases. The user edits them
-                            // afterwards in column 0.
-                            rightTextBoxCell.Value = leftcolumnInfo.AliasName.Trim();
+                            // A saved step shows the display name saved for its output column. A
+                            // new one starts from Source1's alias, edited in column 0.
+                            rightTextBoxCell.Value = col.AliasName.Trim();
                         }
                         else
                         {
@@ -1243,7 +1243,7 @@ namespace Insight.PresentationLayer.UserControls
                 }
 
                 // A change from nothing to an empty value needs no work.
-                if (e.ChangedItem.Value.ToString() == string.Empty && e.OldValue == null)
+                if (Convert.ToString(e.ChangedItem.Value) == string.Empty && e.OldValue == null)
                 {
                     return;
                 }
@@ -1254,9 +1254,9 @@ namespace Insight.PresentationLayer.UserControls
 
                 // Clearing a source hides its grid column and forgets its columns. Clearing
                 // Source1 also clears Source2..Source10, since the rows depend on Source1.
-                if (e.ChangedItem.Value == e.OldValue || e.ChangedItem.Value.ToString().Length <= 0)
+                if (e.ChangedItem.Value == e.OldValue || Convert.ToString(e.ChangedItem.Value).Length <= 0)
                 {
-                    if (e.OldValue.ToString().Length > 0 && e.ChangedItem.Value.ToString().Length <= 0)
+                    if (e.OldValue.ToString().Length > 0 && Convert.ToString(e.ChangedItem.Value).Length <= 0)
                     {
                         cb.DataSource = null;
                         cb.Visible = false;
