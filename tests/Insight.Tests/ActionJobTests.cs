@@ -354,6 +354,7 @@ namespace Insight.Tests
 			Assert.Null(Change(ctrl, "DestinationTableName", table));
 			Assert.Null(DialogTests.Click(form, ctrl, "btnSaveModel"));
 			Assert.Equal("CustId|CustId;Name|Name", Property(form.ModelActionID, "MappedColumns"));
+			Assert.Equal("CustId;Name", Property(form.ModelActionID, "ColumnName"));
 			Assert.Contains("User ID=insight", Property(form.ModelActionID, "ConnectionString"));
 			using(SqlConnection db = new SqlConnection("Data Source=127.0.0.1,11433;Initial Catalog=actjob;User ID=insight;Password=insight;Encrypt=False;Pooling=False"))
 			{

@@ -176,9 +176,9 @@ namespace Insight.PresentationLayer.UserControls
                                 else
                                 {
                                     // Schema, table, database and server names are read once, on
-                                    // the last entry, and the new table takes the schema of the
-                                    // last source column. A table name containing a Dot keeps only
-                                    // its second part: "sales.Orders" gives "Orders".
+                                    // the last entry. The schema of the last source column is passed
+                                    // on, but the table is created in dbo. A table name containing a
+                                    // Dot keeps only its second part: "sales.Orders" gives "Orders".
                                     schema = column.TableSchema;
                                     CustomProperty tableNameProperty = objPropertyGrid.GetCustomProperty(GlobalConstants.ComponentPropertyDestinationTableName);
                                     if (tableNameProperty != null)
@@ -296,7 +296,7 @@ namespace Insight.PresentationLayer.UserControls
                                 if (sourceColumnsList != null && sourceColumnsList.Count > 0)
                                 {
                                     // The log table is dropped if present and recreated with one
-                                    // column per source list entry. Column names are unbracketed
+                                    // column per source column. Column names are unbracketed
                                     // and joined with CommaWithBlankSpace.
                                     string dropScript = "IF  EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'[" + logTableName.Trim() + "]') AND type in (N'U')) DROP TABLE [" + logTableName.Trim() + "]\n";
                                     StringBuilder sbTableCreator = new StringBuilder(dropScript + "CREATE TABLE ");
@@ -305,6 +305,12 @@ namespace Insight.PresentationLayer.UserControls
                                     int iCounter = 0;
                                     foreach (SlnModelActionColumnInfo column in sourceColumnsList)
                                     {
+                                        // This skips the placeholder entry at index 0.
+                                        if (column.ColumnName.Trim() == GlobalConstants.DefaultComboboxnNullText)
+                                        {
+                                            iCounter++;
+                                            continue;
+                                        }
                                         sbTableCreator.Append(column.ColumnName.Trim() + " " + column.DataType.Trim());
                                         if (column.CharacterMaximumLength != null)
                                         {
@@ -344,6 +350,12 @@ namespace Insight.PresentationLayer.UserControls
                                     int iCounter = 0;
                                     foreach (SlnModelActionColumnInfo column in sourceColumnsList)
                                     {
+                                        // This skips the placeholder entry at index 0.
+                                        if (column.ColumnName.Trim() == GlobalConstants.DefaultComboboxnNullText)
+                                        {
+                                            iCounter++;
+                                            continue;
+                                        }
                                         // Each source column maps to a log column of the same
                                         // name; Id and Name give Id|Id;Name|Name (Pipe and
                                         // Semicolon shown as | and ;).
@@ -1112,15 +1124,22 @@ namespace Insight.PresentationLayer.UserControls
                     dtDestinationTable.Rows.InsertAt(row1, 0);
                 }
 
+                // This must run before the ColumnName property and the rows are built: both, and
+                // for a new table the destination choices, come from the list it loads.
+                LoadSourceColumnInfo();
+
                 // set the value of ColumnName property;
                 StringBuilder sourceColumnNames = new StringBuilder();
-                // This reads sourceColumnsList before LoadSourceColumnInfo refreshes it, so the
-                // ColumnName property reflects the previous list, placeholder included. On the
-                // first call the list has no entries and nothing is appended.
                 int i = 0;
 
                 foreach (SlnModelActionColumnInfo item in sourceColumnsList)
                 {
+                    // This skips the placeholder entry at index 0.
+                    if (item.ColumnName.Trim() == GlobalConstants.DefaultComboboxnNullText)
+                    {
+                        i++;
+                        continue;
+                    }
                     sourceColumnNames.Append(item.ColumnName.Trim());
                     if (i < sourceColumnsList.Count - 1)
                     {
@@ -1136,9 +1155,6 @@ namespace Insight.PresentationLayer.UserControls
                 }
 
                 dataGridColumnsText = sourceColumnNames.ToString();
-                // This must run before the rows are built: the rows, and for a new table the
-                // destination choices, come from the list it loads.
-                LoadSourceColumnInfo();
 
                 // split the column string
                 string[] splittedColumNames = null;
