@@ -371,7 +371,7 @@ namespace Insight.DataAccessLayer
                 modelActions.ModelActionOrder = Convert.ToInt32(row[ModelActionOrder].ToString());
                 modelActions.CreatedDate = (DateTime)row[CreatedDate];
                 modelActions.CreatedByUser = row[CreatedByUser].ToString();
-                modelActions.ModifiedDate = (DateTime?)row[ModifiedDate];
+                modelActions.ModifiedDate = row[ModifiedDate] != DBNull.Value ? (DateTime?)row[ModifiedDate] : null;
                 modelActions.ModifiedByUser = row[ModifiedByUser].ToString();
                 return modelActions;
             }
@@ -407,24 +407,28 @@ namespace Insight.DataAccessLayer
             builder.InitialCatalog = strDataBaseName ?? string.Empty;
             // A connection with its own login passes it as "User ID=..;Password=.."; the others use Windows authentication.
             builder.IntegratedSecurity = strLogin == null;
-            SqlConnection conn = new SqlConnection(builder.ConnectionString + (strLogin == null ? "" : ";" + strLogin));
-            conn.Open();
-            SqlCommand sqlCmd = new SqlCommand();
-            sqlCmd.Connection = conn;
-            sqlCmd.CommandText = CreateTableScript(strDataBaseName, strTableName, strColumns);
-            sqlCmd.CommandType = CommandType.Text;
-            sqlCmd.ExecuteNonQuery();
+            using (SqlConnection conn = new SqlConnection(builder.ConnectionString + (strLogin == null ? "" : ";" + strLogin)))
+            {
+                conn.Open();
+                SqlCommand sqlCmd = new SqlCommand();
+                sqlCmd.Connection = conn;
+                sqlCmd.CommandText = CreateTableScript(strDataBaseName, strTableName, strColumns);
+                sqlCmd.CommandType = CommandType.Text;
+                sqlCmd.ExecuteNonQuery();
+            }
         }
 
         public void CreateLogTable(string connString, string query)
         {
-            SqlConnection conn = new SqlConnection(connString);
-            conn.Open();
-            SqlCommand sqlCmd = new SqlCommand();
-            sqlCmd.Connection = conn;
-            sqlCmd.CommandText = query;
-            sqlCmd.CommandType = CommandType.Text;
-            sqlCmd.ExecuteNonQuery();
+            using (SqlConnection conn = new SqlConnection(connString))
+            {
+                conn.Open();
+                SqlCommand sqlCmd = new SqlCommand();
+                sqlCmd.Connection = conn;
+                sqlCmd.CommandText = query;
+                sqlCmd.CommandType = CommandType.Text;
+                sqlCmd.ExecuteNonQuery();
+            }
         }
 
         #region Private Methods

@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using Insight.BusinessLayer;
@@ -25,6 +26,17 @@ namespace Insight.Tests
 				SqlException ex = Assert.Throws<SqlException>(() => dal.ExecuteDataSet("sln.p_NoSuchProcedure", CommandType.StoredProcedure));
 				Assert.Contains("p_NoSuchProcedure does not exist", ex.Message);
 			}
+		}
+
+		// The package engine runs each log table script on a connection of its own, which it gives
+		// back: with a pool of one, the second script finds it free.
+		[Fact]
+		public void CreateLogTable_ClosesItsConnection()
+		{
+			string connection = ConfigurationManager.ConnectionStrings["InsightDbConnectionString"].ConnectionString + ";Pooling=True;Max Pool Size=1;Connect Timeout=3";
+			BLModelActions bl = new BLModelActions("InsightDbConnectionString");
+			bl.CreateLogTable(connection, "SELECT 1");
+			bl.CreateLogTable(connection, "SELECT 1");
 		}
 	}
 }
