@@ -317,6 +317,9 @@ namespace Insight.PresentationLayer
                     if (dgvScenarios.CurrentCell == null)
                         return;
                     modelName = dgvScenarios["Model", dgvScenarios.CurrentCell.RowIndex].Value.ToString();
+                    // Putting the previous model back (Cancel below) raises this event again.
+                    if (modelName == strPrevSelectedModel)
+                        return;
 
                     int modelID = 0;
                     foreach (DataRow dr in dtModels.Rows)
@@ -363,7 +366,7 @@ namespace Insight.PresentationLayer
                             }
                             else
                             {
-                                dgvScenarios["Model", dgvScenarios.CurrentCell.RowIndex].Value = modelName; //Restore Model name
+                                dgvScenarios["Model", dgvScenarios.CurrentCell.RowIndex].Value = strPrevSelectedModel; //Restore Model name
                             }
                         }
                     }
@@ -763,6 +766,9 @@ namespace Insight.PresentationLayer
 
         private void dgvScenarios_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
+            // The model cell still holds the model chosen before this edit.
+            if (e.ColumnIndex == 3)
+                strPrevSelectedModel = Convert.ToString(dgvScenarios[e.ColumnIndex, e.RowIndex].Value);
             if (e.ColumnIndex == 2)
             {
                 if (!ValidateScenariosNames(e.RowIndex, e.FormattedValue.ToString()))

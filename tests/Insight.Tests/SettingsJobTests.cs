@@ -166,9 +166,10 @@ namespace Insight.Tests
 		[Fact]
 		public void ScenarioDirector_SavesScenarioWithParameter_DuplicateNameRefused()
 		{
-			int sol = NewSolution(Param("X", "s")), prj = NewProject(sol), mdl = NewModel(prj);
+			int sol = NewSolution(Param("X", "s")), prj = NewProject(sol), mdl = NewModel(prj), other = NewModel(prj);
 			int id = ((SlnParam)new BLSolutions(Db).GetSolutionParameters(sol).Single()).ID;
 			new BLModelParam(Db).AddModelParam(mdl, id, 3000000 + mdl, id + ",", 1);
+			new BLModelParam(Db).AddModelParam(other, id, 3000000 + other, id + ",", 1);
 			frmScenarioDirector form = new frmScenarioDirector { SelectedSolution = new BLSolutions(Db).GetSelectedSolution(sol).SolutionName,
 				SelectedProject = new BLProjects(Db).GetSelectedProject(prj).ProjectName };
 			form.Show();
@@ -184,6 +185,9 @@ namespace Insight.Tests
 			DataRow row = new BLScenarioParams(Db).GetScenarioParameters(prj).Rows.Cast<DataRow>().Single();
 			Assert.Equal("S1", row["ScenarioName"]);
 			Assert.Equal("s", row["ParamValue"]);
+			// Another model chosen, then its parameters cancelled: the row keeps the first model.
+			While<frmViewParameters>(() => Edit(grid, "Model", 0, new BLModels(Db).GetSelectedModel(other).ModelName), v => ((Button)Get(v, "btnCancel")).PerformClick());
+			Assert.Equal(new BLModels(Db).GetSelectedModel(mdl).ModelName, grid["Model", 0].Value);
 			Click(form, form, "btnAdd");
 			Assert.Equal("Please enter unique scenario names.", While<Form>(() => Edit(grid, "ScenarioName", 1, "s1")));
 			form.Dispose();
